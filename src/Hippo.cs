@@ -1,0 +1,25 @@
+#if UNITY_IOS
+
+using UnityEngine;
+using System.Runtime.InteropServices;//P/Invoke Attention
+
+public delegate void HippoBannerAdClick();
+public delegate void HippoBannerAdError(int errorcode,string errormsg);
+public delegate void HippoBannerAdLoaded();
+public delegate void HippoBannerAdShow();
+
+public delegate void HippoInterstitialAdClick();
+public delegate void HippoInterstitialAdClose();
+public delegate void HippoInterstitialAdError(int errorcode,string errormsg);
+public delegate void HippoInterstitialAdLoaded();
+public delegate void HippoInterstitialAdShow();
+
+public delegate void HippoVideoAdClick();
+public delegate void HippoVideoAdClose();
+public delegate void HippoVideoAdError(int errorcode,string errormsg);
+public delegate void HippoVideoAdLoaded();
+public delegate void HippoVideoAdReward();
+public delegate void HippoVideoAdShow();
+public delegate void HippoVideoAdStart();
+
+#endif

@@ -1,0 +1,4 @@
+namespace LitJson
+{
+    internal enum Condition { InArray, InObject, NotAProperty, Property, Value }
+}

@@ -1,0 +1,8 @@
+namespace jalvoLia
+{
+    public enum GunType
+    {
+        //普通的炮台
+        Common,
+    }
+}
