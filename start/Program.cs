@@ -1,0 +1,130 @@
+// The start: builds what the game's scene would hold, wires it, runs the engine stand-in's loop and reads the
+// host's commands (wait, down, up, tap, show, quit) from standard input or a file.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using jalvoLia;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        var options = Options.Parse(args);
+        if (options == null)
+        {
+            Console.Error.WriteLine("usage: start [--test] [--test-state NoTest|Record|RecordUnlimitCoin|GreenColor] [--sdk] [commands-file]");
+            return 2;
+        }
+        Scene.Build(options);
+        Engine.Frame();
+        TextReader input = options.File != null ? new StreamReader(options.File) : Console.In;
+        string line;
+        while (!Engine.HasQuit && (line = input.ReadLine()) != null)
+        {
+            if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+            Console.WriteLine("> " + line.Trim());
+            if (!Host.Run(line.Trim())) break;
+        }
+        if (!Engine.HasQuit) { Application.Quit(); Engine.Frame(); }
+        return 0;
+    }
+}
+
+public class Options
+{
+    public bool Test;
+    public bool Sdk;
+    public GameTestState TestState = GameTestState.NoTest;
+    public string File;
+
+    public static Options Parse(string[] args)
+    {
+        var o = new Options();
+        for (int i = 0; i < args.Length; i++)
+        {
+            switch (args[i])
+            {
+                case "--test": o.Test = true; break;
+                case "--sdk": o.Sdk = true; break;
+                case "--test-state":
+                    if (i + 1 >= args.Length || !Enum.TryParse(args[++i], out o.TestState)) return null;
+                    break;
+                default:
+                    if (args[i].StartsWith("-")) return null;
+                    o.File = args[i];
+                    break;
+            }
+        }
+        return o;
+    }
+}
+
+/// <summary>The host's commands, one a line.</summary>
+public static class Host
+{
+    public static bool Run(string line)
+    {
+        var parts = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        string arg = parts.Length > 1 ? parts[1].Trim() : "";
+        switch (parts[0])
+        {
+            case "wait":
+                if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s)) { Console.WriteLine("wait takes seconds"); return true; }
+                Engine.Run(s);
+                return true;
+            case "down": Input.SetMouseButton(0, true); Engine.Frame(); return true;
+            case "up": Input.SetMouseButton(0, false); Engine.Frame(); return true;
+            case "tap": Console.WriteLine(Tap(arg) ? "tapped " + arg : "nothing active named " + arg); return true;
+            case "show": Console.Write(Show()); return true;
+            case "quit": Application.Quit(); Engine.Frame(); return false;
+            default: Console.WriteLine("commands: wait S | down | up | tap NAME | show | quit"); return true;
+        }
+    }
+
+    static string PathOf(Transform t)
+    {
+        var names = new List<string>();
+        for (; t != null; t = t.parent) names.Insert(0, t.name);
+        return string.Join("/", names);
+    }
+
+    static IEnumerable<GameObject> ActiveUi()
+    {
+        foreach (var root in Scene.Canvas.GetComponentsInChildren<RectTransform>())
+            if (root.gameObject.activeInHierarchy) yield return root.gameObject;
+    }
+
+    /// <summary>Pointer down, up and click on the active UI object whose name or path ends with the name, then Button.onClick and one frame.</summary>
+    public static bool Tap(string name)
+    {
+        var target = ActiveUi().LastOrDefault(go => go.name == name || PathOf(go.transform).EndsWith("/" + name));
+        if (target == null) return false;
+        var data = new PointerEventData(null) { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
+        foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+        foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+        foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+        var button = target.GetComponent<Button>();
+        if (button != null && button.interactable) button.onClick.Invoke();
+        Engine.Frame();
+        return true;
+    }
+
+    /// <summary>The screen as text: each active Text, each active Button, then the ball and the camera.</summary>
+    public static string Show()
+    {
+        var sb = new System.Text.StringBuilder();
+        foreach (var go in ActiveUi())
+        {
+            var text = go.GetComponent<Text>();
+            if (text != null && text.enabled) sb.AppendLine(PathOf(go.transform) + " = " + text.text);
+            if (go.GetComponent<Button>() != null) sb.AppendLine("button " + PathOf(go.transform));
+        }
+        var ball = GameLogicControl.Instance != null ? GameLogicControl.Instance.MBeadBallControllerByJalvoLia : null;
+        sb.AppendLine("ball " + (ball != null ? ball.transform.position.ToString() : "none") + " camera " + Scene.Camera.transform.position);
+        return sb.ToString();
+    }
+}
