@@ -2,9 +2,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using Renvoro.GameJson;
 using System;
-using System.Runtime.Remoting.Contexts;
 using jalvoLia;
 
 
@@ -623,7 +621,7 @@ public static class GameGlobalData
 
     public static bool IsTutorialNew()
     {
-        return TutorialState != (int)TutorialType.Completed;
+        return TutorialState != (int)TutorialType.Finish;
     }
 
     public static void SetTutorialStat(TutorialType type)

@@ -1,4 +1,3 @@
-using System.Runtime.Remoting;
 using UnityEngine;
 using System.Collections.Generic; using UnityEngine.UI;
 using System.Security.Cryptography;

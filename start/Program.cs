@@ -106,7 +106,7 @@ public static class Host
         var data = new PointerEventData(null) { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
         foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
         foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-        foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+        foreach (var h in target.GetComponents<IPointerClickHandler>()) if (!(h is Button)) h.OnPointerClick(data);
         var button = target.GetComponent<Button>();
         if (button != null && button.interactable) button.onClick.Invoke();
         Engine.Frame();

@@ -98,7 +98,7 @@ namespace jalvoLia
             }
             
             _isReward = false;
-            AdManager.Instance.LoadVideo("YOUR_REWARDED_VIDEO_AD_UNIT_ID");
+            AdManager.Instance.LoadVideo("YOUR_VIDEO_AD_UNIT_ID");
         }
 
         public override void OnReward(string id, string type, float cost)
@@ -127,7 +127,7 @@ namespace jalvoLia
             
             Timer.Register(_reloadTime, delegate
             {
-                AdManager.Instance.LoadVideo("YOUR_REWARDED_VIDEO_AD_UNIT_ID");
+                AdManager.Instance.LoadVideo("YOUR_VIDEO_AD_UNIT_ID");
             });
         }
     }

@@ -46,6 +46,8 @@ namespace jalvoLia
         /// <param name="dic"></param>
 		public void FireBaseOnEvent(string eventName,Dictionary<string,string> dic)
 		{
+			if (!IsTestUm)
+				_fireBaseSdk.OnEvent (eventName, dic);
 		}
 		/// <summary>
 		/// 调用普通事件的统计
@@ -68,7 +70,7 @@ namespace jalvoLia
         /// </summary>
         /// <param name="eventID"></param>
         /// <param name="args"></param>
-		public void OnEventByArgs(string eventID, string[] args)
+		public void OnEventByArgs(string eventID, params string[] args)
 		{
 			// Each arg is "key@value"; an arg containing another @ splits into more than two parts
 			// and is dropped.

@@ -89,7 +89,7 @@ public class FailViewMediator : Mediator, IMediator
 
     private bool SetInitRetry()
     {
-        bool isLoad = Singleton<AdManager>.Instance.IsLoad("YOUR_RETRY_AD_UNIT_ID","SetInitRetry");
+        bool isLoad = Singleton<AdManager>.Instance.IsLoad("YOUR_VIDEO_AD_UNIT_ID","SetInitRetry");
         if(isLoad)
         {
             View.BtnContinueAd.gameObject.SetActive(true);
@@ -107,7 +107,7 @@ public class FailViewMediator : Mediator, IMediator
     //复活
     void ClickContinueAd()
     {
-        Singleton<AdManager>.Instance.ShowVideo("YOUR_RETRY_AD_UNIT_ID","retry", AdContinueCallback);
+        Singleton<AdManager>.Instance.ShowVideo("YOUR_VIDEO_AD_UNIT_ID","retry", AdContinueCallback);
     }
     //复活回调
     void AdContinueCallback(bool isReward)

@@ -1,4 +1,3 @@
-using Renvoro.GameJson;
 using UnityEngine;
 
 namespace jalvoLia

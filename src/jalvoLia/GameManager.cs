@@ -10,7 +10,7 @@ namespace jalvoLia
     {
         public bool isTest = false;
         public bool withOutSDK = false; //是否包含iRobiSDK
-        public GameTestState testState = GameTestState.None;
+        public GameTestState testState = GameTestState.NoTest;
         public UrlController controller;
         private void CallBackConfig(string str)
         {
@@ -88,7 +88,7 @@ namespace jalvoLia
                                   ResPath.Pass,
                                   ResPath.NiuDan,
                               });
-            if (GameGlobalData.GameTest != GameTestState.None)
+            if (GameGlobalData.GameTest != GameTestState.NoTest)
             {
                 Singleton<GameTest>.Instance.Init();
             }

@@ -195,7 +195,7 @@ namespace jalvoLia
         /// 将transform的属性拉成一样的
         /// </summary>
         /// <param name="tran"></param>
-        public static void SetTranOrigin(Transform tran)
+        public static void SetTranOrigin(this Transform tran)
         {
             tran.localPosition = Vector3.zero;
             tran.rotation = Quaternion.identity;
@@ -206,7 +206,7 @@ namespace jalvoLia
         /// 锚拉至RectTransform全扩展
         /// </summary>
         /// <param name="tran"></param>
-        public static void SetUIStretch(Transform tran)
+        public static void SetUIStretch(this Transform tran)
         {
             RectTransform rect = tran as RectTransform;
             rect.offsetMax = Vector2.zero;

@@ -49,7 +49,7 @@ namespace jalvoLia
 
             // Outside GameTest.Normal the angle, level and weapon entries and the version text
             // stay hidden, so only the remaining buttons are usable.
-            if (GameGlobalData.GameTest != GameTest.Normal)
+            if (GameGlobalData.GameTest != GameTestState.NoTest)
             {
                 View.btnVenomAngle.gameObject.SetActive(false);
                 View.btnLevel.gameObject.SetActive(false);

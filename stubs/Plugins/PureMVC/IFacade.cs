@@ -1,0 +1,15 @@
+// Stand-in for the PureMVC framework part: IFacade, the single entry point through which the
+// game registers commands and mediators and sends notifications.
+using System;
+
+namespace PureMVC.Interfaces
+{
+    public interface IFacade : INotifier
+    {
+        void RegisterCommand(string notificationName, Type commandType);
+
+        void RegisterMediator(IMediator mediator);
+
+        IMediator RemoveMediator(string mediatorName);
+    }
+}

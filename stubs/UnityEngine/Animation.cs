@@ -1,0 +1,205 @@
+// Stand-in for Unity's Animator (with AnimatorStateInfo, RuntimeAnimatorController and AnimationClip): nothing
+// is animated, but Play keeps the state played on its layer and its time runs on while the Animator is
+// enabled on an active object (Time.time times speed), so GetCurrentAnimatorStateInfo gives the state and
+// its normalizedTime (time over the state's length: its clip's length from the controller, else 1 s, the
+// length Unity gives a state without a motion).
+using System;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class Motion : Object { }
+
+    public class AnimationClip : Motion
+    {
+        [SerializeField] float m_Length = 1f;
+        [SerializeField] bool m_Loop;
+        [SerializeField] float m_FrameRate = 60f;
+
+        public AnimationClip() { }
+
+        /// <summary>Stand-in only: a clip of that name and length (Unity makes clips in the editor).</summary>
+        public AnimationClip(string name, float length, bool loop = false)
+        {
+            this.name = name;
+            m_Length = length;
+            m_Loop = loop;
+        }
+
+        public float length => m_Length;
+        public bool isLooping => m_Loop;
+        public float frameRate { get => m_FrameRate; set => m_FrameRate = value; }
+        public bool legacy { get; set; }
+    }
+
+    /// <summary>The states an Animator plays: one state per clip, named as the clip; the layer names.</summary>
+    public class RuntimeAnimatorController : Object
+    {
+        [SerializeField] AnimationClip[] m_AnimationClips = new AnimationClip[0];
+        [SerializeField] string[] m_Layers = { "Base Layer" };
+        [SerializeField] string m_DefaultState = "";
+
+        public RuntimeAnimatorController() { }
+
+        /// <summary>Stand-in only: a one-layer controller with these clips; the first is the default state.</summary>
+        public RuntimeAnimatorController(params AnimationClip[] clips)
+        {
+            m_AnimationClips = clips ?? new AnimationClip[0];
+            if (m_AnimationClips.Length > 0 && m_AnimationClips[0] != null) m_DefaultState = m_AnimationClips[0].name;
+        }
+
+        public AnimationClip[] animationClips => (AnimationClip[])m_AnimationClips.Clone();
+        internal int LayerCount => m_Layers != null && m_Layers.Length > 0 ? m_Layers.Length : 1;
+        internal string LayerName(int i) => m_Layers != null && i < m_Layers.Length ? m_Layers[i] : i == 0 ? "Base Layer" : "Layer " + i;
+        internal string DefaultState => m_DefaultState ?? "";
+
+        internal AnimationClip FindClip(string state)
+        {
+            foreach (var c in m_AnimationClips) if (c != null && c.name == state) return c;
+            return null;
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string m_Name, m_Layer;
+        internal float m_NormalizedTime, m_Length, m_Speed;
+        internal bool m_Loop;
+
+        /// <summary>True for the state's name or its layer-qualified name ("Base Layer.name").</summary>
+        public bool IsName(string name) => name == m_Name || name == m_Layer + "." + m_Name;
+        public bool IsTag(string tag) => false;
+        /// <summary>Passes of the state so far: 0 at the start, 1 at the end of the first pass, growing on.</summary>
+        public float normalizedTime => m_NormalizedTime;
+        public float length => m_Length;
+        public float speed => 1f;
+        public float speedMultiplier => m_Speed;
+        public bool loop => m_Loop;
+        public int shortNameHash => Animator.StringToHash(m_Name ?? "");
+        public int nameHash => shortNameHash;
+        public int fullPathHash => Animator.StringToHash(m_Layer + "." + m_Name);
+        public int tagHash => 0;
+    }
+
+    public class Animator : Behaviour
+    {
+        [SerializeField] RuntimeAnimatorController m_Controller;
+        [SerializeField] float m_Speed = 1f;
+        [SerializeField] bool m_ApplyRootMotion;
+
+        class LayerState { public string Name = ""; public float Time; public float LastSample; }
+        [NonSerialized] LayerState[] m_Layers;
+
+        /// <summary>The controller; none counts as one layer of clip-less states.</summary>
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get => m_Controller;
+            set { m_Controller = value; m_Layers = null; }
+        }
+
+        public int layerCount => m_Controller != null ? m_Controller.LayerCount : 1;
+        public bool applyRootMotion { get => m_ApplyRootMotion; set => m_ApplyRootMotion = value; }
+        public bool isInitialized => m_Layers != null;
+
+        /// <summary>How fast states play; time already played is kept when it changes.</summary>
+        public float speed
+        {
+            get => m_Speed;
+            set { SampleAll(); m_Speed = value; }
+        }
+
+        LayerState[] Layers
+        {
+            get
+            {
+                if (m_Layers == null || m_Layers.Length != layerCount)
+                {
+                    m_Layers = new LayerState[layerCount];
+                    string def = m_Controller != null ? m_Controller.DefaultState : "";
+                    for (int i = 0; i < m_Layers.Length; i++) m_Layers[i] = new LayerState { Name = def, LastSample = Time.time };
+                }
+                return m_Layers;
+            }
+        }
+
+        /// <summary>Moves a layer's time on to now, if the Animator runs (enabled, on an active object).</summary>
+        LayerState Sample(int layer)
+        {
+            var s = Layers[layer];
+            float now = Time.time;
+            // Time.time is behind during a fixed step: the clock only moves forward.
+            if (now > s.LastSample)
+            {
+                if (isActiveAndEnabled) s.Time += (now - s.LastSample) * m_Speed;
+                s.LastSample = now;
+            }
+            return s;
+        }
+        void SampleAll() { for (int i = 0; i < Layers.Length; i++) Sample(i); }
+
+        float LengthOf(string state)
+        {
+            var clip = m_Controller != null ? m_Controller.FindClip(state) : null;
+            return clip != null && clip.length > 0 ? clip.length : 1f;
+        }
+
+        internal override void OnAttached() { m_Layers = null; var _ = Layers; }
+
+        /// <summary>Plays the state on the layer (-1: the first). With no normalizedTime a state already playing goes
+        /// on, as in Unity; otherwise it starts at that fraction. On an inactive object nothing happens, with
+        /// Unity's warning.</summary>
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            if (gameObject == null || !gameObject.activeInHierarchy)
+            {
+                Debug.LogWarning("Animator is not playing an AnimatorController");
+                return;
+            }
+            int l = layer < 0 ? 0 : layer;
+            if (l >= layerCount)
+            {
+                Debug.LogWarning("Invalid Layer Index '" + layer + "'");
+                return;
+            }
+            var s = Sample(l);
+            if (float.IsNegativeInfinity(normalizedTime))
+            {
+                if (s.Name == stateName) return;
+                normalizedTime = 0f;
+            }
+            s.Name = stateName ?? "";
+            s.Time = normalizedTime * LengthOf(s.Name);
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            var s = Sample(layerIndex);
+            float len = LengthOf(s.Name);
+            var clip = m_Controller != null ? m_Controller.FindClip(s.Name) : null;
+            return new AnimatorStateInfo
+            {
+                m_Name = s.Name,
+                m_Layer = m_Controller != null ? m_Controller.LayerName(layerIndex) : "Base Layer",
+                m_NormalizedTime = s.Time / len,
+                m_Length = len,
+                m_Speed = m_Speed,
+                m_Loop = clip != null && clip.isLooping
+            };
+        }
+
+        /// <summary>Stand-in only: the name of the state the layer is in (the last one played).</summary>
+        public string GetCurrentStateName(int layerIndex = 0) => Sample(layerIndex).Name;
+
+        /// <summary>Unity's hash of a state or parameter name (CRC-32 of its UTF-8 bytes).</summary>
+        public static int StringToHash(string name)
+        {
+            uint crc = 0xFFFFFFFFu;
+            foreach (byte b in Encoding.UTF8.GetBytes(name ?? ""))
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+            }
+            return unchecked((int)~crc);
+        }
+    }
+}

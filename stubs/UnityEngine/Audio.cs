@@ -1,0 +1,249 @@
+// Stand-in for Unity's audio (AudioSource, AudioListener, AudioClip.Create) and Handheld.Vibrate: nothing is
+// heard, but a source plays for its clip's length (over the pitch) in the loop's unscaled time, as audio runs
+// in Unity regardless of Time.timeScale; one-shots count as playing too, loops play until stopped, and
+// AudioListener.pause holds every source's clock.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public partial class AudioClip
+    {
+        int m_Channels = 1;
+        int m_Frequency;
+        int m_Samples;
+
+        public int channels => m_Channels;
+        public int frequency => m_Frequency;
+        public int samples => m_Samples;
+
+        /// <summary>A silent clip of lengthSamples samples at frequency Hz (its length is their ratio).</summary>
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            if (channels <= 0) throw new ArgumentException("Number of channels must be greater than zero.");
+            if (frequency <= 0) throw new ArgumentException("Frequency must be greater than zero.");
+            if (lengthSamples <= 0) throw new ArgumentException("Length of created clip must be larger than 0");
+            return new AudioClip
+            {
+                name = name ?? "",
+                m_Channels = channels,
+                m_Frequency = frequency,
+                m_Samples = lengthSamples,
+                m_Length = (float)lengthSamples / frequency
+            };
+        }
+    }
+
+    public sealed class AudioListener : Behaviour
+    {
+        static float s_Volume = 1f;
+        static bool s_Pause;
+        static float s_PausedAt, s_PausedTotal;
+
+        /// <summary>The master volume, 0 to 1.</summary>
+        public static float volume { get => s_Volume; set => s_Volume = Mathf.Clamp01(value); }
+
+        /// <summary>While true no source advances: playing sources hold their place and resume after.</summary>
+        public static bool pause
+        {
+            get => s_Pause;
+            set
+            {
+                if (s_Pause == value) return;
+                if (value) s_PausedAt = Time.unscaledTime;
+                else s_PausedTotal += Math.Max(0f, Time.unscaledTime - s_PausedAt);
+                s_Pause = value;
+            }
+        }
+
+        /// <summary>The audio clock: unscaled loop time less the time spent paused.</summary>
+        internal static float Clock
+        {
+            get
+            {
+                float now = Time.unscaledTime;
+                if (now < s_PausedAt) { s_PausedAt = 0; s_PausedTotal = 0; s_Pause = false; }   // the loop was reset
+                if (now < s_PausedTotal) s_PausedTotal = 0;
+                return (s_Pause ? s_PausedAt : now) - s_PausedTotal;
+            }
+        }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        [SerializeField] AudioClip m_Clip;
+        [SerializeField] float m_Volume = 1f;
+        [SerializeField] float m_Pitch = 1f;
+        [SerializeField] bool m_Loop;
+        [SerializeField] bool m_Mute;
+        [SerializeField] bool m_PlayOnAwake = true;
+        [SerializeField] bool m_IgnoreListenerPause;
+        [SerializeField] float m_SpatialBlend;
+        [SerializeField] int m_Priority = 128;
+
+        // Runtime state: not copied by Instantiate.
+        [NonSerialized] bool m_Playing;            // Play was called and Stop was not
+        [NonSerialized] bool m_Paused;
+        [NonSerialized] float m_StartClock;        // audio clock at which position 0 of the clip plays
+        [NonSerialized] float m_PausedPosition;
+        [NonSerialized] List<float> m_OneShotEnds; // audio clock at which each one-shot ends
+
+        /// <summary>The clip Play plays; giving the source another clip stops the one playing, as in Unity.</summary>
+        public AudioClip clip
+        {
+            get => m_Clip;
+            set
+            {
+                if (m_Clip == value) return;
+                m_Clip = value;
+                m_Playing = false;
+                m_Paused = false;
+            }
+        }
+        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
+        /// <summary>Playback speed, -3 to 3; a clip lasts length / |pitch|.</summary>
+        public float pitch
+        {
+            get => m_Pitch;
+            set
+            {
+                float v = Mathf.Clamp(value, -3f, 3f);
+                if (m_Playing && !m_Paused) { float pos = Position(); m_Pitch = v; SetPosition(pos); }
+                else m_Pitch = v;
+            }
+        }
+        public bool loop { get => m_Loop; set => m_Loop = value; }
+        public bool mute { get => m_Mute; set => m_Mute = value; }
+        public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
+        public bool ignoreListenerPause { get => m_IgnoreListenerPause; set => m_IgnoreListenerPause = value; }
+        public float spatialBlend { get => m_SpatialBlend; set => m_SpatialBlend = Mathf.Clamp01(value); }
+        public int priority { get => m_Priority; set => m_Priority = Mathf.Clamp(value, 0, 256); }
+
+        float Now => m_IgnoreListenerPause ? Time.unscaledTime : AudioListener.Clock;
+        float Speed => Math.Abs(m_Pitch);
+
+        /// <summary>Seconds into the clip (before wrapping for a loop); negative while a PlayDelayed waits.</summary>
+        float Position() => m_Paused ? m_PausedPosition : (Now - m_StartClock) * Speed;
+        void SetPosition(float pos) { m_StartClock = Now - (Speed > 0 ? pos / Speed : 0); }
+
+        /// <summary>Whether the clip (or a one-shot) is still sounding: for a loop until Stop, otherwise until
+        /// the clip's length has played. A disabled source, or one on an inactive object, is not playing.</summary>
+        public bool isPlaying
+        {
+            get
+            {
+                if (!isActiveAndEnabled) return false;
+                if (m_Playing && !m_Paused && m_Clip != null)
+                {
+                    if (m_Loop) return true;
+                    if (Position() < m_Clip.length) return true;
+                    m_Playing = false;
+                }
+                if (m_OneShotEnds != null)
+                {
+                    float now = Now;
+                    m_OneShotEnds.RemoveAll(end => end <= now);
+                    if (m_OneShotEnds.Count > 0) return true;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>Seconds into the clip (wrapped for a loop).</summary>
+        public float time
+        {
+            get
+            {
+                if (!m_Playing || m_Clip == null) return 0f;
+                float pos = Math.Max(0f, Position());
+                if (m_Loop && m_Clip.length > 0) pos %= m_Clip.length;
+                return Math.Min(pos, m_Clip.length);
+            }
+            set
+            {
+                if (m_Paused) m_PausedPosition = value;
+                else SetPosition(value);
+            }
+        }
+
+        public void Play() => PlayDelayed(0f);
+
+        /// <summary>Starts the clip from the beginning after the delay (in seconds).</summary>
+        public void PlayDelayed(float delay)
+        {
+            if (!isActiveAndEnabled)
+            {
+                Debug.LogWarning("Can not play a disabled audio source");
+                return;
+            }
+            if (m_Clip == null) return;
+            m_Playing = true;
+            m_Paused = false;
+            SetPosition(-Math.Max(0f, delay) * Speed);
+        }
+
+        /// <summary>Plays the clip once over whatever is playing; the source stays playing until it ends.</summary>
+        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            if (clip == null)
+            {
+                Debug.LogWarning("PlayOneShot was called with a null AudioClip.");
+                return;
+            }
+            if (!isActiveAndEnabled)
+            {
+                Debug.LogWarning("Can not play a disabled audio source");
+                return;
+            }
+            if (m_OneShotEnds == null) m_OneShotEnds = new List<float>();
+            m_OneShotEnds.Add(Now + (Speed > 0 ? clip.length / Speed : float.PositiveInfinity));
+        }
+
+        /// <summary>Stops the clip and every one-shot.</summary>
+        public void Stop()
+        {
+            m_Playing = false;
+            m_Paused = false;
+            m_OneShotEnds?.Clear();
+        }
+
+        /// <summary>Holds the clip where it is; Play or UnPause carries on.</summary>
+        public void Pause()
+        {
+            if (!m_Playing || m_Paused) return;
+            m_PausedPosition = Position();
+            m_Paused = true;
+        }
+
+        public void UnPause()
+        {
+            if (!m_Paused) return;
+            m_Paused = false;
+            SetPosition(m_PausedPosition);
+        }
+
+        /// <summary>A source added to (or cloned onto) an active object plays its clip at once when playOnAwake is set.</summary>
+        internal override void OnAttached()
+        {
+            if (m_PlayOnAwake && m_Clip != null && isActiveAndEnabled) Play();
+        }
+
+        internal override void OnDetached() { Stop(); }
+    }
+
+    /// <summary>The phone's vibrator: each call is counted and logged.</summary>
+    public static class Handheld
+    {
+        static int s_VibrateCount;
+
+        /// <summary>How many times Vibrate was called (stand-in only).</summary>
+        public static int vibrateCount => s_VibrateCount;
+
+        public static void Vibrate()
+        {
+            s_VibrateCount++;
+            Debug.Log("Handheld.Vibrate (" + s_VibrateCount + ")");
+        }
+    }
+}

@@ -1,0 +1,78 @@
+// Stand-in for the property side of Unity's Material (colour, main texture, named floats, ints, colours and
+// textures, render queue) and the Sprite members beyond the core's (pixelsPerUnit, textureRect). Values are
+// kept by property name; nothing is drawn. The core file holds the constructors and the shader.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public partial class Material
+    {
+        Dictionary<string, float> m_Floats = new Dictionary<string, float>();
+        Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
+        Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
+        Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
+        int m_RenderQueue = -1;
+
+        /// <summary>"_Color"; white until set, as the standard shaders start.</summary>
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+
+        /// <summary>"_MainTex".</summary>
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
+        /// <summary>The queue set, or the geometry queue (2000) of the shader when none is set (-1).</summary>
+        public int renderQueue { get => m_RenderQueue >= 0 ? m_RenderQueue : 2000; set => m_RenderQueue = value; }
+
+        public bool HasProperty(string name) =>
+            m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name) || m_Vectors.ContainsKey(name);
+
+        public void SetFloat(string name, float value) => m_Floats[name] = value;
+        public float GetFloat(string name) => m_Floats.TryGetValue(name, out var v) ? v : 0f;
+        public void SetInt(string name, int value) => m_Floats[name] = value;
+        public int GetInt(string name) => (int)GetFloat(name);
+        public void SetColor(string name, Color value) => m_Colors[name] = value;
+        public Color GetColor(string name) => m_Colors.TryGetValue(name, out var c) ? c : name == "_Color" ? Color.white : new Color(0, 0, 0, 0);
+        public void SetVector(string name, Vector4 value) => m_Vectors[name] = value;
+        public Vector4 GetVector(string name) => m_Vectors.TryGetValue(name, out var v) ? v : new Vector4(0, 0, 0, 0);
+        public void SetTexture(string name, Texture value) => m_Textures[name] = value;
+        public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var t) ? t : null;
+
+        /// <summary>Takes every property value of another material (not its name or shader).</summary>
+        public void CopyPropertiesFromMaterial(Material mat)
+        {
+            if (mat == null) throw new ArgumentNullException(nameof(mat));
+            m_Floats = new Dictionary<string, float>(mat.m_Floats);
+            m_Colors = new Dictionary<string, Color>(mat.m_Colors);
+            m_Textures = new Dictionary<string, Texture>(mat.m_Textures);
+            m_Vectors = new Dictionary<string, Vector4>(mat.m_Vectors);
+            m_RenderQueue = mat.m_RenderQueue;
+        }
+
+        /// <summary>new Material(source): the same shader and property values.</summary>
+        partial void CopyFrom(Material source)
+        {
+            shader = source.shader;
+            CopyPropertiesFromMaterial(source);
+        }
+
+        /// <summary>Instantiate(material) gives a material with its own property values.</summary>
+        internal override Object CloneAsset() => new Material(this);
+    }
+
+    public partial class Sprite
+    {
+        float m_PixelsPerUnit = 100f;
+
+        /// <summary>Pixels per world unit: 100 unless the sprite was made with another value.</summary>
+        public float pixelsPerUnit => m_PixelsPerUnit;
+
+        public Rect textureRect => rect;
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        {
+            var s = Create(texture, rect, pivot);
+            s.m_PixelsPerUnit = pixelsPerUnit;
+            return s;
+        }
+    }
+}

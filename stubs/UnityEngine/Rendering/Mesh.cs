@@ -1,0 +1,175 @@
+// Stand-in for Unity's Mesh, MeshFilter and CombineInstance: vertex data kept in arrays (getters return
+// copies, as in Unity), CombineMeshes merging meshes through their matrices, RecalculateNormals from the
+// triangles, and MeshFilter.mesh copying the shared mesh for its object on first read.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Mesh : Object
+    {
+        Vector3[] m_Vertices = new Vector3[0];
+        Vector3[] m_Normals = new Vector3[0];
+        Vector4[] m_Tangents = new Vector4[0];
+        Vector2[] m_UV = new Vector2[0];
+        Vector2[] m_UV2 = new Vector2[0];
+        Color[] m_Colors = new Color[0];
+        int[] m_Triangles = new int[0];
+
+        public Mesh() { }
+
+        public int vertexCount => m_Vertices.Length;
+        public int subMeshCount { get => 1; set { } }
+        public bool isReadable => true;
+
+        public Vector3[] vertices { get => (Vector3[])m_Vertices.Clone(); set => m_Vertices = Copy(value); }
+        public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = Copy(value); }
+        public Vector4[] tangents { get => (Vector4[])m_Tangents.Clone(); set => m_Tangents = Copy(value); }
+        public Vector2[] uv { get => (Vector2[])m_UV.Clone(); set => m_UV = Copy(value); }
+        public Vector2[] uv2 { get => (Vector2[])m_UV2.Clone(); set => m_UV2 = Copy(value); }
+        public Color[] colors { get => (Color[])m_Colors.Clone(); set => m_Colors = Copy(value); }
+
+        public Color32[] colors32
+        {
+            get => Array.ConvertAll(m_Colors, c => (Color32)c);
+            set => m_Colors = value != null ? Array.ConvertAll(value, c => (Color)c) : new Color[0];
+        }
+
+        /// <summary>Indices into the vertices, three a triangle; indices outside the vertices are refused, as in Unity.</summary>
+        public int[] triangles
+        {
+            get => (int[])m_Triangles.Clone();
+            set
+            {
+                var t = Copy(value);
+                if (t.Length % 3 != 0) { Debug.LogError("Failed setting triangles. The number of supplied triangle indices must be a multiple of 3."); return; }
+                foreach (var i in t)
+                    if (i < 0 || i >= m_Vertices.Length) { Debug.LogError("Failed setting triangles. Some indices are referencing out of bounds vertices."); return; }
+                m_Triangles = t;
+            }
+        }
+
+        public int[] GetTriangles(int submesh) => triangles;
+        public void SetTriangles(int[] tris, int submesh) => triangles = tris;
+        public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
+        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else if (channel == 1) uv2 = uvs.ToArray(); }
+        public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
+
+        static T[] Copy<T>(T[] a) => a != null ? (T[])a.Clone() : new T[0];
+
+        public void Clear() => Clear(true);
+        public void Clear(bool keepVertexLayout)
+        {
+            m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Tangents = new Vector4[0];
+            m_UV = new Vector2[0]; m_UV2 = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
+        }
+
+        /// <summary>Vertex normals as the normalised sum of the normals of the triangles that use each vertex.</summary>
+        public void RecalculateNormals()
+        {
+            var n = new Vector3[m_Vertices.Length];
+            for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
+            {
+                int a = m_Triangles[i], b = m_Triangles[i + 1], c = m_Triangles[i + 2];
+                var face = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
+                n[a] += face; n[b] += face; n[c] += face;
+            }
+            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
+            m_Normals = n;
+        }
+
+        public void RecalculateTangents() { }
+        public void RecalculateBounds() { }
+        public void MarkDynamic() { }
+        public void UploadMeshData(bool markNoLongerReadable) { }
+
+        /// <summary>Makes this mesh the meshes of the instances, each moved by its matrix (positions, and
+        /// normals turned), one after the other; the triangles of each point at its own vertices.</summary>
+        public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true, false);
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) => CombineMeshes(combine, mergeSubMeshes, true, false);
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) => CombineMeshes(combine, mergeSubMeshes, useMatrices, false);
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices, bool hasLightmapData)
+        {
+            var verts = new List<Vector3>(); var normals = new List<Vector3>(); var uv = new List<Vector2>();
+            var uv2 = new List<Vector2>(); var colors = new List<Color>(); var tris = new List<int>();
+            bool allNormals = true, allUV = true, allUV2 = true, allColors = true;
+            foreach (var ci in combine)
+            {
+                var m = ci.mesh;
+                if (m == null) continue;
+                allNormals &= m.m_Normals.Length == m.m_Vertices.Length;
+                allUV &= m.m_UV.Length == m.m_Vertices.Length;
+                allUV2 &= m.m_UV2.Length == m.m_Vertices.Length;
+                allColors &= m.m_Colors.Length == m.m_Vertices.Length;
+            }
+            foreach (var ci in combine)
+            {
+                var m = ci.mesh;
+                if (m == null) { Debug.LogWarning("Combine mesh instance is null."); continue; }
+                int offset = verts.Count;
+                var mat = useMatrices ? ci.transform : Matrix4x4.identity;
+                foreach (var v in m.m_Vertices) verts.Add(mat.MultiplyPoint3x4(v));
+                if (allNormals) foreach (var v in m.m_Normals) normals.Add(mat.MultiplyVector(v).normalized);
+                if (allUV) uv.AddRange(m.m_UV);
+                if (allUV2) uv2.AddRange(m.m_UV2);
+                if (allColors) colors.AddRange(m.m_Colors);
+                foreach (var t in m.m_Triangles) tris.Add(t + offset);
+            }
+            Clear();
+            m_Vertices = verts.ToArray();
+            if (allNormals) m_Normals = normals.ToArray();
+            if (allUV) m_UV = uv.ToArray();
+            if (allUV2) m_UV2 = uv2.ToArray();
+            if (allColors) m_Colors = colors.ToArray();
+            m_Triangles = tris.ToArray();
+        }
+
+        /// <summary>Instantiate copies the arrays, so the copy is a mesh of its own.</summary>
+        internal override Object CloneAsset() => Copy(this);
+
+        internal static Mesh Copy(Mesh src)
+        {
+            return new Mesh
+            {
+                name = src.name,
+                m_Vertices = Copy(src.m_Vertices), m_Normals = Copy(src.m_Normals), m_Tangents = Copy(src.m_Tangents),
+                m_UV = Copy(src.m_UV), m_UV2 = Copy(src.m_UV2), m_Colors = Copy(src.m_Colors), m_Triangles = Copy(src.m_Triangles)
+            };
+        }
+    }
+
+    public struct CombineInstance
+    {
+        public Mesh mesh { get; set; }
+        public int subMeshIndex { get; set; }
+        public Matrix4x4 transform { get; set; }
+        public Vector4 lightmapScaleOffset { get; set; }
+        public Vector4 realtimeLightmapScaleOffset { get; set; }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        [SerializeField] Mesh m_Mesh;
+        [NonSerialized] Mesh m_Owned;
+
+        public Mesh sharedMesh { get => m_Mesh; set => m_Mesh = value; }
+
+        /// <summary>The mesh, copied for this object on first read (named "... Instance"), as in Unity; setting it
+        /// uses the given mesh.</summary>
+        public Mesh mesh
+        {
+            get
+            {
+                if (m_Mesh == null) return null;
+                if (!ReferenceEquals(m_Mesh, m_Owned))
+                {
+                    m_Owned = Mesh.Copy(m_Mesh);
+                    m_Owned.name = m_Mesh.name + " Instance";
+                    m_Mesh = m_Owned;
+                }
+                return m_Mesh;
+            }
+            set { m_Mesh = value; m_Owned = value; }
+        }
+    }
+}
