@@ -79,9 +79,13 @@ public static class Host
             case "down": Input.SetMouseButton(0, true); Engine.Frame(); return true;
             case "up": Input.SetMouseButton(0, false); Engine.Frame(); return true;
             case "tap": Console.WriteLine(Tap(arg) ? "tapped " + arg : "nothing active named " + arg); return true;
+            case "type":
+                var words = arg.Split(new[] { ' ' }, 2);
+                Console.WriteLine(Type(words[0], words.Length > 1 ? words[1] : "") ? "typed into " + words[0] : "no active field named " + words[0]);
+                return true;
             case "show": Console.Write(Show()); return true;
             case "quit": Application.Quit(); Engine.Frame(); return false;
-            default: Console.WriteLine("commands: wait S | down | up | tap NAME | show | quit"); return true;
+            default: Console.WriteLine("commands: wait S | down | up | tap NAME | type NAME TEXT | show | quit"); return true;
         }
     }
 
@@ -98,10 +102,24 @@ public static class Host
             if (root.gameObject.activeInHierarchy) yield return root.gameObject;
     }
 
+    static GameObject FindActive(string name) =>
+        ActiveUi().LastOrDefault(go => go.name == name || PathOf(go.transform).EndsWith("/" + name));
+
+    /// <summary>Types the text into the active InputField whose name or path ends with the name, as a player ends an edit.</summary>
+    public static bool Type(string name, string text)
+    {
+        var field = FindActive(name)?.GetComponent<InputField>();
+        if (field == null) return false;
+        field.text = text;
+        field.onEndEdit.Invoke(field.text);
+        Engine.Frame();
+        return true;
+    }
+
     /// <summary>Pointer down, up and click on the active UI object whose name or path ends with the name, then Button.onClick and one frame.</summary>
     public static bool Tap(string name)
     {
-        var target = ActiveUi().LastOrDefault(go => go.name == name || PathOf(go.transform).EndsWith("/" + name));
+        var target = FindActive(name);
         if (target == null) return false;
         var data = new PointerEventData(null) { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
         foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
