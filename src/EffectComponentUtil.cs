@@ -19,12 +19,12 @@ public abstract class EffectComponentUtil
         _next = next;
     }
 
-    public bool Next
+    internal bool Next
     {
         get { return _next; }
     }
 
-    public bool IsFinished
+    internal bool IsFinished
     {
         get { return _timer >= _fxTime; }
     }
@@ -52,7 +52,7 @@ public abstract class EffectComponentUtil
         return _target;
     }
 
-    public void SetTargetObject(GameObject target)
+    internal void SetTargetObject(GameObject target)
     {
         _target = target;
     }
@@ -60,7 +60,7 @@ public abstract class EffectComponentUtil
     /// <summary>
     /// Advances the timer by deltaTime and applies the effect at the new time.
     /// </summary>
-    public void Tick(float deltaTime)
+    internal void Tick(float deltaTime)
     {
         _timer += deltaTime;
         Update();

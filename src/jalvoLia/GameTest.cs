@@ -20,6 +20,7 @@ namespace jalvoLia
             GameGlobalData.GameSettingPrefas.CurLevel = 99;
             Singleton<GameJson>.Instance.InitTest();
             GameGlobalData.GameSettingPrefas.IsShake = false;
+            VibrateUtil.SetIsVibrate(false);
         }
 
         public void InitCoin()

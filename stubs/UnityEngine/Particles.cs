@@ -344,7 +344,7 @@ namespace UnityEngine
             m_Particles.Add(p);
         }
 
-        /// <summary>A system added to (or cloned onto) an active object starts playing when playOnAwake is set.
+        /// <summary>A system added to (or cloned onto) an active object, or whose object becomes active, starts playing when playOnAwake is set.
         /// An object without a ParticleSystemRenderer gets one.</summary>
         internal override void OnAttached()
         {

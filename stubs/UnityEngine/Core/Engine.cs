@@ -53,6 +53,7 @@ namespace UnityEngine
             Broadcast("LateUpdate");
             StepCoroutines(2);
             RunDestroys();
+            Broadcast("OnGUI");
             Input.EndFrame();
             if (IsQuitting) SendQuit();
         }
@@ -63,6 +64,15 @@ namespace UnityEngine
             foreach (var go in GameObject.SceneObjects)
                 foreach (var c in go.ComponentList.ToArray())
                     if (c is MonoBehaviour mb && !mb.IsDestroyed) Call(mb, "OnApplicationQuit");
+        }
+
+        /// <summary>The host: the application goes to the background (true) or comes back (false); the active scripts
+        /// get OnApplicationPause, as in Unity.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var go in GameObject.SceneObjects)
+                foreach (var c in go.ComponentList.ToArray())
+                    if (c is MonoBehaviour mb && mb.IsRunning) Call(mb, "OnApplicationPause", paused);
         }
 
         /// <summary>Tests: destroys the scene and starts time and input afresh.</summary>

@@ -83,6 +83,7 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             foreach (var c in ComponentList.ToArray())
                 if (c is MonoBehaviour mb && !mb.IsDestroyed) mb.OnBecameActive();
+                else if (c is ParticleSystem ps && ps.playOnAwake) ps.Play(false);
             foreach (Transform child in transform.ChildArray()) child.gameObject.ActivateHierarchy();
         }
         internal void DeactivateHierarchy()

@@ -55,7 +55,7 @@ namespace UnityEngine
         }
         internal void SetParentNoNotify(Transform p, bool worldPositionStays)
         {
-            if (p == this) return;
+            if (ReferenceEquals(p, this)) return;
             Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
             m_Parent?.m_Children.Remove(this);
             m_Parent = p;
