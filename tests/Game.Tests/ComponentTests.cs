@@ -39,15 +39,15 @@ public class ComponentTests
         Assert.Equal(3, glyphs.childCount);
         var slots = new SpriteRenderer[3];
         for (int i = 0; i < 3; i++) slots[i] = glyphs.GetChild(i).GetComponent<SpriteRenderer>();
-        Assert.Equal(new[] { "bingdu_1", "bingdu_2", "bingdu_5" }, Array.ConvertAll(slots, s => s.sprite.name));
-        // widths 0.4-0.3, 0.6-0.3, 0.8-0.3: each glyph half its own and half its neighbour's width on
+        Assert.Equal(new[] { 40f, 60f, 80f }, Array.ConvertAll(slots, s => s.sprite.rect.width));
+        // widths 0.4, 0.6, 0.8 less the padding 0.3: each glyph half its own and half its neighbour's width on
         Assert.Equal(0.2f, slots[1].transform.localPosition.x, 4);
         Assert.Equal(0.6f, slots[2].transform.localPosition.x, 4);
         Assert.Equal(-0.3f, glyphs.localPosition.x, 4);
         Assert.Equal(0.3f, root.transform.localScale.x, 4);
 
         text.Parse("7");
-        Assert.Equal("bingdu_7", slots[0].sprite.name);
+        Assert.Same(atlas.GetSprite("bingdu_7"), slots[0].sprite);
         Assert.False(slots[1].gameObject.activeSelf);
         Assert.Equal(0.5f, root.transform.localScale.x, 4);
         Assert.Equal(0f, glyphs.localPosition.x, 4);
@@ -55,7 +55,7 @@ public class ComponentTests
         text.Parse("12.5");
         Assert.Equal(4, glyphs.childCount);
         Assert.True(slots[1].gameObject.activeSelf);
-        Assert.Equal("bingdu_.", slots[2].sprite.name);
+        Assert.Same(atlas.GetSprite("bingdu_."), slots[2].sprite);
         Assert.Equal(0.3f, root.transform.localScale.x, 4); // the dot does not count
     }
 
@@ -119,8 +119,9 @@ public class ComponentTests
         var child = new GameObject("sparks");
         child.transform.SetParent(root.transform);
         var b = child.AddComponent<ParticleSystem>();
+        child.SetActive(false);
         var widget = root.AddComponent<ParticleSystemWidget>();
-        Assert.Equal(2, widget.particleSystems.Length);
+        Assert.Equal(2, widget.particleSystems.Length); // the inactive one too
         Engine.Run(0.5f);
         Assert.True(a.particleCount > 0);
 
@@ -140,11 +141,12 @@ public class ComponentTests
         Assert.True(a.isPlaying && b.isPlaying);
     }
 
-    static EffectBehaviour Effect(string order, bool destroy, float life)
+    static EffectBehaviour Effect(string order, bool destroy, float life, bool withSprite = false)
     {
         var go = new GameObject("effect");
         go.SetActive(false);
         go.AddComponent<ParticleSystem>();
+        if (withSprite) new GameObject("flash").AddComponent<SpriteRenderer>().transform.SetParent(go.transform);
         var effect = go.AddComponent<EffectBehaviour>();
         effect.effectOrder = order; effect.isDestroy = destroy; effect.deathtimer = life;
         go.SetActive(true);
@@ -175,8 +177,9 @@ public class ComponentTests
         Assert.True(ps.isStopped);
         Assert.Same(first, manager.GetEffect(order));
 
-        // a pooled effect goes back to the pool after its lifetime; a self-destroying one is destroyed
+        // a reused effect plays again and goes back to the pool after its lifetime; a self-destroying one is destroyed
         first.gameObject.SetActive(true);
+        Assert.True(ps.isPlaying);
         var once = Effect(order, true, 0.5f);
         first.deathtimer = 0.5f;
         Engine.Run(0.6f);
@@ -193,18 +196,13 @@ public class ComponentTests
     public void EffectBehaviourTakesItsParentsDepthAsSortingOffset()
     {
         Engine.Reset();
-        var effect = Effect(Guid.NewGuid().ToString(), true, 10);
-        var sprite = new GameObject("flash").AddComponent<SpriteRenderer>();
-        sprite.transform.SetParent(effect.transform);
+        var effect = Effect(null, true, 10, withSprite: true);
         var layer = new GameObject("layer").transform;
         layer.localPosition = new Vector3(0, 0, 5.7f);
-        var fresh = Effect(Guid.NewGuid().ToString(), true, 10); // Awake sees the sprite
-        sprite.transform.SetParent(fresh.transform);
-        fresh = UnityEngine.Object.Instantiate(fresh);
-        fresh.SetParent(layer);
-        Assert.Same(layer, fresh.transform.parent);
-        Assert.Equal(5, fresh.GetComponent<ParticleSystemRenderer>().sortingOrder);
-        Assert.Equal(5, fresh.GetSpriteRenderer(0).GetComponent<SpriteRenderer>().sortingOrder);
+        effect.SetParent(layer);
+        Assert.Same(layer, effect.transform.parent);
+        Assert.Equal(5, effect.GetComponent<ParticleSystemRenderer>().sortingOrder);
+        Assert.Equal(5, effect.GetSpriteRenderer(0).GetComponent<SpriteRenderer>().sortingOrder);
     }
 
     [Fact]
@@ -238,6 +236,7 @@ public class ComponentTests
     [Fact]
     public void ProtocolHandleCallsTheRegisteredProtocolAndLogsAKeyOfAnotherType()
     {
+        Engine.Reset();
         using var logs = new Logs();
         var handle = Singleton<ProtocolHandle>.Instance;
         handle.Register<GameBaseLoadProtocol, GameBaseLoadVO>(9001);
@@ -266,9 +265,11 @@ public class ComponentTests
         var ps = fx.AddComponent<ParticleSystem>();
         fx.GetComponent<Renderer>().sharedMaterial = new Material(Shader.Find("UI/Particle"));
         var clip = fx.AddComponent<ParticleSystemMask>();
-        var field = typeof(ParticleSystemMask).GetField("_maskRectTran", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        field.SetValue(clip, mask);
-        typeof(ParticleSystemMask).GetField("_particlesSystems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(clip, new[] { ps });
+        // its serialised private fields, as a prefab would set them before Start
+        void Serialize(string field, object value) =>
+            typeof(ParticleSystemMask).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(clip, value);
+        Serialize("_maskRectTran", mask);
+        Serialize("_particlesSystems", new[] { ps });
         Engine.Frame();
         var m = fx.GetComponent<Renderer>().sharedMaterial;
         Assert.Equal(new[] { -90f, -30f, 110f, 70f }, new[] { m.GetFloat("_MinX"), m.GetFloat("_MinY"), m.GetFloat("_MaxX"), m.GetFloat("_MaxY") });
@@ -427,7 +428,7 @@ public class ComponentTests
         Assert.Equal(0, GameUtils.HitCountParse(-0.5f));
         Assert.Equal(new[] { 1, -1 }, new[] { GameUtils.GetDir(0), GameUtils.GetDir(1) });
         Assert.Equal(1500, GameUtils.GetTimestamp(new DateTime(1970, 1, 1, 0, 0, 1, 500, DateTimeKind.Utc)));
-        Assert.Equal(new DateTime(DateTime.Today.AddDays(2).Ticks).AddHours(9), GameUtils.GetTargetTime(2, 9));
+        Assert.Equal(DateTime.Today.AddDays(2).AddHours(9), GameUtils.GetTargetTime(2, 9));
     }
 
     [Fact]
