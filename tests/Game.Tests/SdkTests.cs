@@ -27,6 +27,8 @@ public class SdkTests : IDisposable
     readonly string _data = Directory.CreateTempSubdirectory("sdk-test-").FullName;
     readonly string _oldData = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
     readonly List<string> _log = new List<string>();
+    // Process-wide flags this class changes, given back afterwards.
+    readonly (bool, bool, bool) _flags = (GameGlobalData.WithOutSDK, AnalyzeSdk.Instance.IsTestUm, AdManager.Instance.isTest);
 
     public SdkTests()
     {
@@ -51,6 +53,7 @@ public class SdkTests : IDisposable
         Application.logMessageReceived -= OnLog;
         Engine.Reset();
         AndroidDevice.Reset();
+        (GameGlobalData.WithOutSDK, AnalyzeSdk.Instance.IsTestUm, AdManager.Instance.isTest) = _flags;
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", _oldData);
         Directory.Delete(_data, true);
     }
@@ -291,6 +294,7 @@ public class SdkTests : IDisposable
     sealed class ConfigServer : IDisposable
     {
         readonly HttpListener _listener = new HttpListener();
+        readonly string _oldMap = Environment.GetEnvironmentVariable("GAME_HOST_MAP");
         public readonly List<(string Path, Dictionary<string, string> Form)> Requests = new List<(string, Dictionary<string, string>)>();
 
         public ConfigServer(int status, string text)
@@ -323,7 +327,7 @@ public class SdkTests : IDisposable
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("GAME_HOST_MAP", null);
+            Environment.SetEnvironmentVariable("GAME_HOST_MAP", _oldMap);
             _listener.Close();
         }
     }
