@@ -123,7 +123,7 @@ namespace jalvoLia
         {
             if (_mBeadBallParts == null)
             {
-                GameObject go = Instantiate(_dieParticleSystem.gameObject, transform.parent);
+                GameObject go = _mBeadBallParts = Instantiate(_dieParticleSystem.gameObject, transform.parent);
 
                 ParticleSystem ps = go.GetComponent<ParticleSystem>();
 

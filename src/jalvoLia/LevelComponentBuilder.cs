@@ -285,7 +285,7 @@ namespace jalvoLia
                     if (r != first && r != first + 1 &&
                         r != first - 1)
                         break;
-                    r = Random.Range(0, list.Count);
+                    r = Random.Range(0, count);
                 }
 
                 list[r] = 0;
