@@ -38,6 +38,9 @@ public class SettingsTests
     public void TheSavedShakeFlagKeepsTheVibratorStillUntilShakeIsTurnedOn()
     {
         InProcess.Start();
+        // the last vibration times are static and outlive the loop's clock, which starts again at 0
+        typeof(VibrateUtil).GetField("_time", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, new System.Collections.Generic.List<float> { 0, 0, 0 });
         PlayerPrefs.SetInt("ShakeFlag", 1);
         var settings = GameGlobalData.GameSettingPrefas;
         settings.LoadShakeState();
