@@ -1,5 +1,5 @@
 // The start: builds what the game's scene would hold, wires it, runs the engine stand-in's loop and reads the
-// host's commands (wait, down, up, tap, show, quit) from standard input or a file.
+// host's commands (wait, down, up, tap, type, show, quit) from standard input or a file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,14 +78,18 @@ public static class Host
                 return true;
             case "down": Input.SetMouseButton(0, true); Engine.Frame(); return true;
             case "up": Input.SetMouseButton(0, false); Engine.Frame(); return true;
-            case "tap": Console.WriteLine(Tap(arg) ? "tapped " + arg : "nothing active named " + arg); return true;
+            case "tap":
+                var tap = arg.Split(' ');
+                int nth = tap.Length == 2 && int.TryParse(tap[1], out var n) && n > 0 ? n : 0;
+                if (nth > 0) arg = tap[0];
+                Console.WriteLine(Tap(arg, nth) ? "tapped " + arg : "nothing active named " + arg); return true;
             case "type":
                 var words = arg.Split(new[] { ' ' }, 2);
                 Console.WriteLine(Type(words[0], words.Length > 1 ? words[1] : "") ? "typed into " + words[0] : "no active field named " + words[0]);
                 return true;
             case "show": Console.Write(Show()); return true;
             case "quit": Application.Quit(); Engine.Frame(); return false;
-            default: Console.WriteLine("commands: wait S | down | up | tap NAME | type NAME TEXT | show | quit"); return true;
+            default: Console.WriteLine("commands: wait S | down | up | tap NAME [N] | type NAME TEXT | show | quit"); return true;
         }
     }
 
@@ -102,8 +106,12 @@ public static class Host
             if (root.gameObject.activeInHierarchy) yield return root.gameObject;
     }
 
-    static GameObject FindActive(string name) =>
-        ActiveUi().LastOrDefault(go => go.name == name || PathOf(go.transform).EndsWith("/" + name));
+    /// <summary>The Nth active UI object (from 1, in show's order) whose name or path ends with the name; the last when N is 0.</summary>
+    static GameObject FindActive(string name, int nth = 0)
+    {
+        var matches = ActiveUi().Where(go => go.name == name || PathOf(go.transform).EndsWith("/" + name)).ToList();
+        return nth == 0 ? matches.LastOrDefault() : matches.ElementAtOrDefault(nth - 1);
+    }
 
     /// <summary>Types the text into the active InputField whose name or path ends with the name, as a player ends an edit.</summary>
     public static bool Type(string name, string text)
@@ -111,22 +119,22 @@ public static class Host
         var field = FindActive(name)?.GetComponent<InputField>();
         if (field == null) return false;
         field.text = text;
-        field.onEndEdit.Invoke(field.text);
+        try { field.onEndEdit.Invoke(field.text); }
+        catch (Exception e) { Debug.LogException(e); }
         Engine.Frame();
         return true;
     }
 
-    /// <summary>Pointer down, up and click on the active UI object whose name or path ends with the name, then Button.onClick and one frame.</summary>
-    public static bool Tap(string name)
+    /// <summary>Pointer down, up and click, through ExecuteEvents, on the active UI object whose name or path ends with
+    /// the name (the Nth such, from 1; the last when N is 0); a Button's click invokes its onClick. Then one frame.</summary>
+    public static bool Tap(string name, int nth = 0)
     {
-        var target = FindActive(name);
+        var target = FindActive(name, nth);
         if (target == null) return false;
         var data = new PointerEventData(null) { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
-        foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-        foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-        foreach (var h in target.GetComponents<IPointerClickHandler>()) if (!(h is Button)) h.OnPointerClick(data);
-        var button = target.GetComponent<Button>();
-        if (button != null && button.interactable) button.onClick.Invoke();
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);
         Engine.Frame();
         return true;
     }

@@ -47,7 +47,7 @@ namespace jalvoLia
             View.btnEnterChangeBG.onClick.AddListener(OnClickEnterChangeBG);
             View.btnEnterChangePlayer.onClick.AddListener(OnClickEnterChangePlayer);
 
-            // Outside GameTest.Normal the angle, level and weapon entries and the version text
+            // Outside GameTestState.NoTest the angle, level and weapon entries and the version text
             // stay hidden, so only the remaining buttons are usable.
             if (GameGlobalData.GameTest != GameTestState.NoTest)
             {

@@ -10,22 +10,25 @@ public class SkinShopTests
     const string Item = "ui_skinitem(Clone)/";
     static int Count(string text, string line) => Regex.Matches(text, Regex.Escape(line) + "\r?\n").Count;
 
-    // The host's tap takes the last of the 15 like-named items: skin 14.
+    // "tap btn_buy N" takes the Nth of the 15 like-named items; without N, the last: skin 14.
     [Fact]
     public void BuyingASkinTakesItsPriceOwnsAndSelectsItAndRaisesTheNextPrice()
     {
         using var game = new GameRun();
-        game.Save(new Dictionary<string, object> { { "CurLevel", 8 }, { "CurCoin", 3000 } });
-        var shows = game.Run("tap btn_skin;show;tap btn_buy;wait 1;show;tap btn_close;show").Split("> show");
+        game.Save(new Dictionary<string, object> { { "CurLevel", 9 }, { "CurCoin", 1600 } });
+        var shows = game.Run("tap btn_skin;show;tap btn_buy 2;wait 1;show;tap btn_close;show").Split("> show");
         Assert.Equal(15, Count(shows[1], Item + "btn_buy"));
         Assert.Equal(14, Count(shows[1], Item + "txt_cost = 1.5K"));
         Assert.Equal(13, Count(shows[2], Item + "txt_cost = 10K"));
-        Assert.Contains("root_skin/txt_curGold = 1.5K", shows[2]);
+        Assert.Contains("root_skin/txt_curGold = 100", shows[2]);
         Assert.Contains("button MainCanvas/LayerUI_100/ui_skinview(Clone)/root_get/btn_close", shows[2]);
         Assert.DoesNotContain("ui_skinview", shows[3]);
-        Assert.Equal(1500, game.Pref("CurCoin"));
-        Assert.Equal(1, game.Pref("SkinBuyStates14"));
-        Assert.Equal(14, game.Pref("CurPlayerSkin"));
+        Assert.Equal(100, game.Pref("CurCoin"));
+        Assert.Equal(1, game.Pref("SkinBuyStates1"));
+        Assert.Equal(1, game.Pref("CurPlayerSkin"));
+        game.Run("tap btn_skin;tap btn_buy 1");
+        Assert.Equal(0, game.Pref("CurPlayerSkin"));
+        Assert.Equal(100, game.Pref("CurCoin"));
     }
 
     [Fact]

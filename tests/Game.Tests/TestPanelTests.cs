@@ -28,6 +28,16 @@ public class TestPanelTests
     }
 
     [Fact]
+    public void AHandlersExceptionIsLoggedAndTheGameGoesOn()
+    {
+        using var game = new GameRun();
+        var output = game.Run("tap BtnEnter;tap BtnLevel;type TranLevel/TranInputField/InputField_0;tap TranLevel/BtnEnter;show", "--test");
+        Assert.Contains("[Exception] FormatException", output);
+        Assert.Contains("ball (", output.Substring(output.IndexOf("> show")));
+        Assert.Equal(0, game.Pref("CurLevel"));
+    }
+
+    [Fact]
     public void ASavedVersionCode1KeepsTheBallStillFromTheStart()
     {
         using var game = new GameRun();
