@@ -131,7 +131,7 @@ public static class Host
     {
         var target = FindActive(name, nth);
         if (target == null) return false;
-        var data = new PointerEventData(null) { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
+        var data = new PointerEventData(null);
         ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
         ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
         ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);

@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         [SerializeField] float m_Length = 1f;
         [SerializeField] bool m_Loop;
-        [SerializeField] float m_FrameRate = 60f;
 
         public AnimationClip() { }
 
@@ -28,8 +27,6 @@ namespace UnityEngine
 
         public float length => m_Length;
         public bool isLooping => m_Loop;
-        public float frameRate { get => m_FrameRate; set => m_FrameRate = value; }
-        public bool legacy { get; set; }
     }
 
     /// <summary>The states an Animator plays: one state per clip, named as the clip; the layer names.</summary>
@@ -47,8 +44,6 @@ namespace UnityEngine
             m_AnimationClips = clips ?? new AnimationClip[0];
             if (m_AnimationClips.Length > 0 && m_AnimationClips[0] != null) m_DefaultState = m_AnimationClips[0].name;
         }
-
-        public AnimationClip[] animationClips => (AnimationClip[])m_AnimationClips.Clone();
         internal int LayerCount => m_Layers != null && m_Layers.Length > 0 ? m_Layers.Length : 1;
         internal string LayerName(int i) => m_Layers != null && i < m_Layers.Length ? m_Layers[i] : i == 0 ? "Base Layer" : "Layer " + i;
         internal string DefaultState => m_DefaultState ?? "";
@@ -65,27 +60,14 @@ namespace UnityEngine
         internal string m_Name, m_Layer;
         internal float m_NormalizedTime, m_Length, m_Speed;
         internal bool m_Loop;
-
-        /// <summary>True for the state's name or its layer-qualified name ("Base Layer.name").</summary>
-        public bool IsName(string name) => name == m_Name || name == m_Layer + "." + m_Name;
-        public bool IsTag(string tag) => false;
         /// <summary>Passes of the state so far: 0 at the start, 1 at the end of the first pass, growing on.</summary>
         public float normalizedTime => m_NormalizedTime;
-        public float length => m_Length;
-        public float speed => 1f;
-        public float speedMultiplier => m_Speed;
-        public bool loop => m_Loop;
-        public int shortNameHash => Animator.StringToHash(m_Name ?? "");
-        public int nameHash => shortNameHash;
-        public int fullPathHash => Animator.StringToHash(m_Layer + "." + m_Name);
-        public int tagHash => 0;
     }
 
     public class Animator : Behaviour
     {
         [SerializeField] RuntimeAnimatorController m_Controller;
         [SerializeField] float m_Speed = 1f;
-        [SerializeField] bool m_ApplyRootMotion;
 
         class LayerState { public string Name = ""; public float Time; public float LastSample; }
         [NonSerialized] LayerState[] m_Layers;
@@ -98,15 +80,6 @@ namespace UnityEngine
         }
 
         public int layerCount => m_Controller != null ? m_Controller.LayerCount : 1;
-        public bool applyRootMotion { get => m_ApplyRootMotion; set => m_ApplyRootMotion = value; }
-        public bool isInitialized => m_Layers != null;
-
-        /// <summary>How fast states play; time already played is kept when it changes.</summary>
-        public float speed
-        {
-            get => m_Speed;
-            set { SampleAll(); m_Speed = value; }
-        }
 
         LayerState[] Layers
         {
@@ -135,7 +108,6 @@ namespace UnityEngine
             }
             return s;
         }
-        void SampleAll() { for (int i = 0; i < Layers.Length; i++) Sample(i); }
 
         float LengthOf(string state)
         {
@@ -185,21 +157,6 @@ namespace UnityEngine
                 m_Speed = m_Speed,
                 m_Loop = clip != null && clip.isLooping
             };
-        }
-
-        /// <summary>Stand-in only: the name of the state the layer is in (the last one played).</summary>
-        public string GetCurrentStateName(int layerIndex = 0) => Sample(layerIndex).Name;
-
-        /// <summary>Unity's hash of a state or parameter name (CRC-32 of its UTF-8 bytes).</summary>
-        public static int StringToHash(string name)
-        {
-            uint crc = 0xFFFFFFFFu;
-            foreach (byte b in Encoding.UTF8.GetBytes(name ?? ""))
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
-            }
-            return unchecked((int)~crc);
         }
     }
 }

@@ -13,10 +13,6 @@ namespace UnityEngine
         int m_Frequency;
         int m_Samples;
 
-        public int channels => m_Channels;
-        public int frequency => m_Frequency;
-        public int samples => m_Samples;
-
         /// <summary>A silent clip of lengthSamples samples at frequency Hz (its length is their ratio).</summary>
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
@@ -36,25 +32,8 @@ namespace UnityEngine
 
     public sealed class AudioListener : Behaviour
     {
-        static float s_Volume = 1f;
         static bool s_Pause;
         static float s_PausedAt, s_PausedTotal;
-
-        /// <summary>The master volume, 0 to 1.</summary>
-        public static float volume { get => s_Volume; set => s_Volume = Mathf.Clamp01(value); }
-
-        /// <summary>While true no source advances: playing sources hold their place and resume after.</summary>
-        public static bool pause
-        {
-            get => s_Pause;
-            set
-            {
-                if (s_Pause == value) return;
-                if (value) s_PausedAt = Time.unscaledTime;
-                else s_PausedTotal += Math.Max(0f, Time.unscaledTime - s_PausedAt);
-                s_Pause = value;
-            }
-        }
 
         /// <summary>The audio clock: unscaled loop time less the time spent paused.</summary>
         internal static float Clock
@@ -75,11 +54,8 @@ namespace UnityEngine
         [SerializeField] float m_Volume = 1f;
         [SerializeField] float m_Pitch = 1f;
         [SerializeField] bool m_Loop;
-        [SerializeField] bool m_Mute;
         [SerializeField] bool m_PlayOnAwake = true;
         [SerializeField] bool m_IgnoreListenerPause;
-        [SerializeField] float m_SpatialBlend;
-        [SerializeField] int m_Priority = 128;
 
         // Runtime state: not copied by Instantiate.
         [NonSerialized] bool m_Playing;            // Play was called and Stop was not
@@ -113,11 +89,7 @@ namespace UnityEngine
             }
         }
         public bool loop { get => m_Loop; set => m_Loop = value; }
-        public bool mute { get => m_Mute; set => m_Mute = value; }
         public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
-        public bool ignoreListenerPause { get => m_IgnoreListenerPause; set => m_IgnoreListenerPause = value; }
-        public float spatialBlend { get => m_SpatialBlend; set => m_SpatialBlend = Mathf.Clamp01(value); }
-        public int priority { get => m_Priority; set => m_Priority = Mathf.Clamp(value, 0, 256); }
 
         float Now => m_IgnoreListenerPause ? Time.unscaledTime : AudioListener.Clock;
         float Speed => Math.Abs(m_Pitch);
@@ -146,23 +118,6 @@ namespace UnityEngine
                     if (m_OneShotEnds.Count > 0) return true;
                 }
                 return false;
-            }
-        }
-
-        /// <summary>Seconds into the clip (wrapped for a loop).</summary>
-        public float time
-        {
-            get
-            {
-                if (!m_Playing || m_Clip == null) return 0f;
-                float pos = Math.Max(0f, Position());
-                if (m_Loop && m_Clip.length > 0) pos %= m_Clip.length;
-                return Math.Min(pos, m_Clip.length);
-            }
-            set
-            {
-                if (m_Paused) m_PausedPosition = value;
-                else SetPosition(value);
             }
         }
 
@@ -208,21 +163,6 @@ namespace UnityEngine
             m_OneShotEnds?.Clear();
         }
 
-        /// <summary>Holds the clip where it is; Play or UnPause carries on.</summary>
-        public void Pause()
-        {
-            if (!m_Playing || m_Paused) return;
-            m_PausedPosition = Position();
-            m_Paused = true;
-        }
-
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_Paused = false;
-            SetPosition(m_PausedPosition);
-        }
-
         /// <summary>A source added to (or cloned onto) an active object plays its clip at once when playOnAwake is set.</summary>
         internal override void OnAttached()
         {
@@ -236,9 +176,6 @@ namespace UnityEngine
     public static class Handheld
     {
         static int s_VibrateCount;
-
-        /// <summary>How many times Vibrate was called (stand-in only).</summary>
-        public static int vibrateCount => s_VibrateCount;
 
         public static void Vibrate()
         {

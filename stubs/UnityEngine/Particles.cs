@@ -10,10 +10,9 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
-    public enum ParticleSystemGradientMode { Color = 0, Gradient = 1, TwoColors = 2, TwoGradients = 3, RandomColor = 4 }
-    public enum ParticleSystemCurveMode { Constant = 0, Curve = 1, TwoCurves = 2, TwoConstants = 3 }
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1, Custom = 2 }
-    public enum ParticleSystemRenderMode { Billboard = 0, Stretch = 1, HorizontalBillboard = 2, VerticalBillboard = 3, Mesh = 4, None = 5 }
+    public enum ParticleSystemGradientMode { Color = 0, TwoColors = 2 }
+    public enum ParticleSystemCurveMode { Constant = 0, TwoConstants = 3 }
+    public enum ParticleSystemSimulationSpace { Local = 0, World = 1 }
 
     public sealed class ParticleSystem : Component
     {
@@ -25,19 +24,14 @@ namespace UnityEngine
             [SerializeField] float m_CurveMultiplier;
 
             public MinMaxCurve(float constant) { m_Mode = ParticleSystemCurveMode.Constant; m_ConstantMin = m_ConstantMax = constant; m_CurveMultiplier = 1f; }
-            public MinMaxCurve(float min, float max) { m_Mode = ParticleSystemCurveMode.TwoConstants; m_ConstantMin = min; m_ConstantMax = max; m_CurveMultiplier = 1f; }
-
-            public ParticleSystemCurveMode mode { get => m_Mode; set => m_Mode = value; }
             public float constant { get => m_ConstantMax; set => m_ConstantMax = value; }
             public float constantMin { get => m_ConstantMin; set => m_ConstantMin = value; }
             public float constantMax { get => m_ConstantMax; set => m_ConstantMax = value; }
-            public float curveMultiplier { get => m_CurveMultiplier; set => m_CurveMultiplier = value; }
 
             /// <summary>The value for a random factor 0..1 (two constants: between them; curves are not kept).</summary>
             public float Evaluate(float time, float lerpFactor) =>
                 m_Mode == ParticleSystemCurveMode.TwoConstants ? m_ConstantMin + (m_ConstantMax - m_ConstantMin) * Mathf.Clamp01(lerpFactor)
                 : m_Mode == ParticleSystemCurveMode.Constant ? m_ConstantMax : m_CurveMultiplier;
-            public float Evaluate(float time) => Evaluate(time, 1f);
 
             public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
         }
@@ -49,17 +43,11 @@ namespace UnityEngine
             [SerializeField] Color m_ColorMin, m_ColorMax;
 
             public MinMaxGradient(Color color) { m_Mode = ParticleSystemGradientMode.Color; m_ColorMin = m_ColorMax = color; }
-            public MinMaxGradient(Color min, Color max) { m_Mode = ParticleSystemGradientMode.TwoColors; m_ColorMin = min; m_ColorMax = max; }
-
-            public ParticleSystemGradientMode mode { get => m_Mode; set => m_Mode = value; }
             public Color color { get => m_ColorMax; set => m_ColorMax = value; }
-            public Color colorMin { get => m_ColorMin; set => m_ColorMin = value; }
-            public Color colorMax { get => m_ColorMax; set => m_ColorMax = value; }
 
             /// <summary>The colour for a random factor 0..1 (two colours: between them; gradients are not kept).</summary>
             public Color Evaluate(float time, float lerpFactor) =>
                 m_Mode == ParticleSystemGradientMode.TwoColors ? Color.Lerp(m_ColorMin, m_ColorMax, lerpFactor) : m_ColorMax;
-            public Color Evaluate(float time) => Evaluate(time, 1f);
 
             public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
         }
@@ -72,7 +60,6 @@ namespace UnityEngine
             public float startSize { get; set; }
             public float startLifetime { get; set; }
             public float remainingLifetime { get; set; }
-            public float rotation { get; set; }
             public uint randomSeed { get; set; }
         }
 
@@ -80,40 +67,13 @@ namespace UnityEngine
         {
             readonly ParticleSystem m_System;
             internal MainModule(ParticleSystem system) { m_System = system; }
-
-            public float duration { get => m_System.m_Duration; set => m_System.m_Duration = Math.Max(0.05f, value); }
-            public bool loop { get => m_System.m_Looping; set => m_System.m_Looping = value; }
-            public bool prewarm { get => m_System.m_Prewarm; set => m_System.m_Prewarm = value; }
-            public MinMaxCurve startDelay { get => m_System.m_StartDelay; set => m_System.m_StartDelay = value; }
-            public MinMaxCurve startLifetime { get => m_System.m_StartLifetime; set => m_System.m_StartLifetime = value; }
-            public MinMaxCurve startSpeed { get => m_System.m_StartSpeed; set => m_System.m_StartSpeed = value; }
-            public MinMaxCurve startSize { get => m_System.m_StartSize; set => m_System.m_StartSize = value; }
             public MinMaxGradient startColor { get => m_System.m_StartColor; set => m_System.m_StartColor = value; }
-            public MinMaxCurve gravityModifier { get => m_System.m_GravityModifier; set => m_System.m_GravityModifier = value; }
-            public float simulationSpeed { get => m_System.m_SimulationSpeed; set { m_System.Advance(); m_System.m_SimulationSpeed = value; } }
-            public bool useUnscaledTime { get => m_System.m_UseUnscaledTime; set { m_System.Advance(); m_System.m_UseUnscaledTime = value; m_System.m_LastSample = m_System.Now; } }
-            public bool playOnAwake { get => m_System.m_PlayOnAwake; set => m_System.m_PlayOnAwake = value; }
-            public int maxParticles { get => m_System.m_MaxParticles; set => m_System.m_MaxParticles = Math.Max(0, value); }
-            public ParticleSystemSimulationSpace simulationSpace { get => m_System.m_SimulationSpace; set => m_System.m_SimulationSpace = value; }
-            public ParticleSystemStopBehavior stopAction { get; set; }
-        }
-
-        public struct EmissionModule
-        {
-            readonly ParticleSystem m_System;
-            internal EmissionModule(ParticleSystem system) { m_System = system; }
-
-            public bool enabled { get => m_System.m_EmissionEnabled; set { m_System.Advance(); m_System.m_EmissionEnabled = value; } }
-            public MinMaxCurve rateOverTime { get => m_System.m_RateOverTime; set { m_System.Advance(); m_System.m_RateOverTime = value; } }
-            public float rateOverTimeMultiplier { get => m_System.m_RateOverTime.constant; set { m_System.Advance(); m_System.m_RateOverTime.constant = value; } }
         }
 
         public struct ColorOverLifetimeModule
         {
             readonly ParticleSystem m_System;
             internal ColorOverLifetimeModule(ParticleSystem system) { m_System = system; }
-
-            public bool enabled { get => m_System.m_ColorOverLifetimeEnabled; set => m_System.m_ColorOverLifetimeEnabled = value; }
             public MinMaxGradient color { get => m_System.m_ColorOverLifetime; set => m_System.m_ColorOverLifetime = value; }
         }
 
@@ -127,7 +87,6 @@ namespace UnityEngine
         [SerializeField] MinMaxCurve m_StartSpeed = 5f;
         [SerializeField] MinMaxCurve m_StartSize = 1f;
         [SerializeField] MinMaxGradient m_StartColor = Color.white;
-        [SerializeField] MinMaxCurve m_GravityModifier = 0f;
         [SerializeField] float m_SimulationSpeed = 1f;
         [SerializeField] bool m_UseUnscaledTime;
         [SerializeField] bool m_PlayOnAwake = true;
@@ -135,7 +94,6 @@ namespace UnityEngine
         [SerializeField] ParticleSystemSimulationSpace m_SimulationSpace = ParticleSystemSimulationSpace.Local;
         [SerializeField] bool m_EmissionEnabled = true;
         [SerializeField] MinMaxCurve m_RateOverTime = 10f;
-        [SerializeField] bool m_ColorOverLifetimeEnabled;
         [SerializeField] MinMaxGradient m_ColorOverLifetime = Color.white;
 
         // Runtime state: not copied by Instantiate.
@@ -148,22 +106,15 @@ namespace UnityEngine
         [NonSerialized] System.Random m_Random;
 
         public MainModule main => new MainModule(this);
-        public EmissionModule emission => new EmissionModule(this);
         public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
 
         /// <summary>Unity 5's direct settings (now on the main module); a prefab may set them by these names.</summary>
         public Color startColor { get => m_StartColor.color; set => m_StartColor = value; }
-        public float startLifetime { get => m_StartLifetime.constant; set => m_StartLifetime = value; }
-        public float startSpeed { get => m_StartSpeed.constant; set => m_StartSpeed = value; }
-        public float startSize { get => m_StartSize.constant; set => m_StartSize = value; }
-        public bool loop { get => m_Looping; set => m_Looping = value; }
         public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
-        public float duration => m_Duration;
 
         public bool isPlaying { get { Advance(); return m_State == State.Playing; } }
         public bool isStopped { get { Advance(); return m_State == State.Stopped; } }
         public bool isPaused { get { Advance(); return m_State == State.Paused; } }
-        public bool isEmitting { get { Advance(); return m_State == State.Playing && m_Emitting; } }
         public int particleCount { get { Advance(); return m_Particles.Count; } }
 
         /// <summary>Seconds since the system started playing (within the current cycle for a loop).</summary>
@@ -213,9 +164,6 @@ namespace UnityEngine
                 if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear) ps.m_Particles.Clear();
             }
         }
-
-        /// <summary>Holds the system and its particles where they are until Play.</summary>
-        public void Pause() => Pause(true);
         public void Pause(bool withChildren)
         {
             foreach (var ps in Systems(withChildren))
@@ -223,29 +171,6 @@ namespace UnityEngine
                 ps.Advance();
                 if (ps.m_State == State.Playing || ps.m_Particles.Count > 0) ps.m_State = State.Paused;
             }
-        }
-
-        /// <summary>Removes every particle alive.</summary>
-        public void Clear() => Clear(true);
-        public void Clear(bool withChildren) { foreach (var ps in Systems(withChildren)) { ps.Advance(); ps.m_Particles.Clear(); } }
-
-        /// <summary>True while the system plays, is paused, or has particles alive.</summary>
-        public bool IsAlive() => IsAlive(true);
-        public bool IsAlive(bool withChildren)
-        {
-            foreach (var ps in Systems(withChildren))
-            {
-                ps.Advance();
-                if (ps.m_State != State.Stopped || ps.m_Particles.Count > 0) return true;
-            }
-            return false;
-        }
-
-        /// <summary>Emits count particles now (up to maxParticles).</summary>
-        public void Emit(int count)
-        {
-            Advance();
-            for (int i = 0; i < count; i++) AddParticle(0f);
         }
 
         /// <summary>Copies the particles alive into the array (as many as fit); gives how many.</summary>
@@ -257,9 +182,6 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) particles[i] = m_Particles[i];
             return n;
         }
-
-        /// <summary>Makes the first size particles of the array the particles alive (those with lifetime left).</summary>
-        public void SetParticles(Particle[] particles) => SetParticles(particles, particles?.Length ?? 0);
         public void SetParticles(Particle[] particles, int size)
         {
             if (particles == null) throw new ArgumentNullException(nameof(particles));
@@ -358,18 +280,6 @@ namespace UnityEngine
 
     public sealed class ParticleSystemRenderer : Renderer
     {
-        [SerializeField] ParticleSystemRenderMode m_RenderMode = ParticleSystemRenderMode.Billboard;
-        [SerializeField] float m_SortingFudge;
-        [SerializeField] Mesh m_Mesh;
-        [SerializeField] float m_MinParticleSize;
-        [SerializeField] float m_MaxParticleSize = 0.5f;
-
-        public ParticleSystemRenderMode renderMode { get => m_RenderMode; set => m_RenderMode = value; }
-        public float sortingFudge { get => m_SortingFudge; set => m_SortingFudge = value; }
-        public Mesh mesh { get => m_Mesh; set => m_Mesh = value; }
-        public float minParticleSize { get => m_MinParticleSize; set => m_MinParticleSize = value; }
-        public float maxParticleSize { get => m_MaxParticleSize; set => m_MaxParticleSize = value; }
-
         static Material s_Default;
         /// <summary>Unity's "Default-ParticleSystem" material, shared by renderers added without one.</summary>
         internal static Material DefaultMaterial =>

@@ -18,9 +18,7 @@ namespace DG.Tweening
     public enum LoopType
     {
         Restart,
-        Yoyo,
-        Incremental
-    }
+        Yoyo    }
 
     /// <summary>
     /// A tween: a delay, then `loops` cycles of `duration` seconds. Position is the time played after

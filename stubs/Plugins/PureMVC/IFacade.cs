@@ -6,8 +6,6 @@ namespace PureMVC.Interfaces
 {
     public interface IFacade : INotifier
     {
-        void RegisterCommand(string notificationName, Type commandType);
-
         void RegisterMediator(IMediator mediator);
 
         IMediator RemoveMediator(string mediatorName);

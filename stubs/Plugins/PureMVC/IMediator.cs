@@ -8,8 +8,6 @@ namespace PureMVC.Interfaces
     {
         string MediatorName { get; }
 
-        object ViewComponent { get; set; }
-
         IList<string> ListNotificationInterests();
 
         void HandleNotification(INotification notification);

@@ -7,7 +7,5 @@ namespace PureMVC.Interfaces
         string Name { get; }
 
         object Body { get; set; }
-
-        string Type { get; set; }
     }
 }

@@ -101,7 +101,6 @@ namespace Umeng
         }
 
         public JSONObject AsObject { get { return this as JSONObject; } }
-        public JSONArray AsArray { get { return this as JSONArray; } }
 
         /// <summary>Indented form, each level by aIndent.</summary>
         public string ToString(string aIndent)

@@ -81,14 +81,6 @@ namespace UnityEngine
             return AndroidAdService.IsLoaded(placementId);
         }
 
-        /// <summary>A Java static field as the game last set it (e.g. com.jaguar.debug.Console.LOG_FLAG).</summary>
-        public static object GetJavaStatic(string className, string fieldName)
-        {
-            object value;
-            s_Statics.TryGetValue(className + "." + fieldName, out value);
-            return value;
-        }
-
         /// <summary>Tests: forgets what was recorded and queued and turns the ad service off again.</summary>
         public static void Reset()
         {

@@ -194,14 +194,8 @@ namespace UnityEngine
             foreach (var co in s_Coroutines)
                 if (co.Owner == (object)owner && (which == null || which == co || which == co.Routine)) co.Done = true;
         }
-
-        // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) =>
-            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, At = Time.time + time, Repeat = repeat });
         internal static void CancelInvokes(MonoBehaviour owner, string method) =>
             s_Invokes.RemoveAll(i => i.Owner == (object)owner && (method == null || i.Method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            s_Invokes.Exists(i => i.Owner == (object)owner && (method == null || i.Method == method));
         static void RunInvokes()
         {
             foreach (var inv in s_Invokes.ToArray())

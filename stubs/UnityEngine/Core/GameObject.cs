@@ -65,8 +65,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => m_Active;
         public bool activeInHierarchy => m_Active && !IsDestroyed && !IsAsset && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -118,17 +116,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in ComponentList) if (c is T t && !c.IsDestroyed) return t; return default; }
         public Component GetComponent(Type type) { foreach (var c in ComponentList) if (type.IsInstanceOfType(c) && !c.IsDestroyed) return c; return null; }
-        public Component GetComponent(string type) { foreach (var c in ComponentList) if (c.GetType().Name == type && !c.IsDestroyed) return c; return null; }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in ComponentList) if (c is T t && !c.IsDestroyed) l.Add(t); return l.ToArray(); }
-        public Component[] GetComponents(Type type) { var l = new List<Component>(); foreach (var c in ComponentList) if (type.IsInstanceOfType(c) && !c.IsDestroyed) l.Add(c); return l.ToArray(); }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             var all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default;
         }
-        public Component GetComponentInChildren(Type type) { var a = GetComponentsInChildren(type, false); return a.Length > 0 ? a[0] : null; }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
@@ -152,16 +146,7 @@ namespace UnityEngine
             }
             return default;
         }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            for (var t = transform; t != null; t = t.parent) l.AddRange(t.gameObject.GetComponents<T>());
-            return l.ToArray();
-        }
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -185,9 +170,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { foreach (var go in s_Scene) if (!go.IsDestroyed && go.activeInHierarchy && go.tag == tag) return go; return null; }
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => s_Scene.FindAll(go => !go.IsDestroyed && go.activeInHierarchy && go.tag == tag).ToArray();
 
         internal override void DestroyNow()
         {

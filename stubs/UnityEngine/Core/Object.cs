@@ -43,14 +43,6 @@ namespace UnityEngine
         }
         internal virtual void DestroyNow() { IsDestroyed = true; }
         public static void DontDestroyOnLoad(Object target) { }
-
-        // ---- finding ----
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var o in FindObjectsOfType<T>()) return o;
-            return null;
-        }
-        public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         public static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
@@ -67,14 +59,9 @@ namespace UnityEngine
         // ---- instantiation ----
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
         public static Object Instantiate(Object original) => Clone(original, null, false, null, null);
         public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null, null);
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, position, rotation);
 
         /// <summary>A plain copy for assets (materials, textures); GameObjects and components clone their hierarchy.</summary>
         internal virtual Object CloneAsset() => (Object)MemberwiseClone();

@@ -14,11 +14,9 @@ namespace UnityEngine
         public static float time => s_InFixed ? s_FixedTime : s_Time;
         public static float deltaTime => s_InFixed ? fixedDeltaTime : s_Delta;
         public static float unscaledTime => s_Unscaled;
-        public static float unscaledDeltaTime => s_UnscaledDelta;
         public static float fixedTime => s_FixedTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup => s_Unscaled;
-        public static float timeSinceLevelLoad => s_Time;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount => s_Frame;
 
@@ -33,22 +31,13 @@ namespace UnityEngine
         internal static void ResetClock() { s_Time = s_Delta = s_Unscaled = s_UnscaledDelta = s_FixedTime = s_SavedDelta = 0; s_Frame = 0; timeScale = 1; }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
     /// <summary>Mouse button state; a host sets it between frames, the edge flags last one frame.</summary>
     public static class Input
     {
         static readonly bool[] s_Held = new bool[3], s_Down = new bool[3], s_Up = new bool[3];
         public static bool multiTouchEnabled { get; set; } = true;
-        public static Vector3 mousePosition { get; set; } = new Vector3(540, 960, 0);
-        public static int touchCount => s_Held[0] ? 1 : 0;
-        public static bool GetMouseButton(int button) => s_Held[button];
         public static bool GetMouseButtonDown(int button) => s_Down[button];
         public static bool GetMouseButtonUp(int button) => s_Up[button];
-        public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
 
         /// <summary>Host: press or release a mouse button.</summary>
         public static void SetMouseButton(int button, bool down)
@@ -62,38 +51,24 @@ namespace UnityEngine
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
     public static class Screen
     {
         public static int width => 1080;
         public static int height => 1920;
-        public static float dpi => 440;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, Unknown = 42 }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
         public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => true;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static string version { get; set; } = "1.0.0";
         public static string productName { get; set; } = "BallDrop";
         public static string identifier { get; set; } = "com.balldrop.game";
-        public static string companyName { get; set; } = "BallDrop";
-        public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         /// <summary>Where saved data lives: $GAME_DATA_PATH, else the user's local application data folder.</summary>
         public static string persistentDataPath
         {
@@ -105,19 +80,13 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static string temporaryCachePath => Path.GetTempPath();
         public static void Quit() { Engine.IsQuitting = true; }
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         internal static void Report(string message, string stack, LogType type) => logMessageReceived?.Invoke(message, stack, type);
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => Environment.GetEnvironmentVariable("GAME_DEVICE_ID") ?? "device-" + Environment.MachineName.ToLowerInvariant();
-        public static string deviceModel => "Android Phone";
-        public static string deviceName => Environment.MachineName;
-        public static string operatingSystem => "Android OS 10";
-        public static int systemMemorySize => 4096;
     }
 
     public static class Debug
@@ -129,20 +98,10 @@ namespace UnityEngine
             Application.Report(text, stack, type);
         }
         public static void Log(object message) => Write("", message, LogType.Log);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Write("[Warning] ", message, LogType.Warning);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write("[Error] ", message, LogType.Error);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Write("[Exception] ", e.GetType().Name + ": " + e.Message, LogType.Exception, e.StackTrace);
         public static void LogException(Exception e, Object context) => LogException(e);
-        public static void Assert(bool condition, object message = null) { if (!condition) LogError("Assertion failed: " + message); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
-        public static bool isDebugBuild => true;
     }
 
     /// <summary>Saved settings: a JSON file PlayerPrefs.json under Application.persistentDataPath, written on each change.</summary>
@@ -178,9 +137,6 @@ namespace UnityEngine
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
     }
 }

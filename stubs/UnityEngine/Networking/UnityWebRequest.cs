@@ -73,11 +73,6 @@ namespace UnityEngine.Networking
             };
         }
 
-        public void SetRequestHeader(string name, string value)
-        {
-            m_Headers[name] = value;
-        }
-
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (m_Operation != null) return m_Operation;

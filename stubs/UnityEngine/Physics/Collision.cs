@@ -11,11 +11,6 @@ namespace UnityEngine
             m_Collider = other;
             m_Body = otherBody;
         }
-
-        /// <summary>The collider that was hit.</summary>
-        public Collider collider => m_Collider;
-        /// <summary>The body of the collider that was hit; null for a static collider.</summary>
-        public Rigidbody rigidbody => m_Body;
         /// <summary>As in Unity: the body's object when the hit collider has one, else the collider's.</summary>
         public GameObject gameObject => m_Body != null ? m_Body.gameObject : m_Collider.gameObject;
         public Transform transform => m_Body != null ? m_Body.transform : m_Collider.transform;

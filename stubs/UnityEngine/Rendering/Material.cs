@@ -20,20 +20,10 @@ namespace UnityEngine
         /// <summary>"_MainTex".</summary>
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
-        /// <summary>The queue set, or the geometry queue (2000) of the shader when none is set (-1).</summary>
-        public int renderQueue { get => m_RenderQueue >= 0 ? m_RenderQueue : 2000; set => m_RenderQueue = value; }
-
-        public bool HasProperty(string name) =>
-            m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name) || m_Vectors.ContainsKey(name);
-
         public void SetFloat(string name, float value) => m_Floats[name] = value;
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out var v) ? v : 0f;
-        public void SetInt(string name, int value) => m_Floats[name] = value;
-        public int GetInt(string name) => (int)GetFloat(name);
         public void SetColor(string name, Color value) => m_Colors[name] = value;
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out var c) ? c : name == "_Color" ? Color.white : new Color(0, 0, 0, 0);
-        public void SetVector(string name, Vector4 value) => m_Vectors[name] = value;
-        public Vector4 GetVector(string name) => m_Vectors.TryGetValue(name, out var v) ? v : new Vector4(0, 0, 0, 0);
         public void SetTexture(string name, Texture value) => m_Textures[name] = value;
         public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var t) ? t : null;
 
@@ -65,14 +55,5 @@ namespace UnityEngine
 
         /// <summary>Pixels per world unit: 100 unless the sprite was made with another value.</summary>
         public float pixelsPerUnit => m_PixelsPerUnit;
-
-        public Rect textureRect => rect;
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            var s = Create(texture, rect, pivot);
-            s.m_PixelsPerUnit = pixelsPerUnit;
-            return s;
-        }
     }
 }

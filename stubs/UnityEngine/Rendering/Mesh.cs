@@ -19,14 +19,9 @@ namespace UnityEngine
         public Mesh() { }
 
         public int vertexCount => m_Vertices.Length;
-        public int subMeshCount { get => 1; set { } }
-        public bool isReadable => true;
 
         public Vector3[] vertices { get => (Vector3[])m_Vertices.Clone(); set => m_Vertices = Copy(value); }
-        public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = Copy(value); }
-        public Vector4[] tangents { get => (Vector4[])m_Tangents.Clone(); set => m_Tangents = Copy(value); }
         public Vector2[] uv { get => (Vector2[])m_UV.Clone(); set => m_UV = Copy(value); }
-        public Vector2[] uv2 { get => (Vector2[])m_UV2.Clone(); set => m_UV2 = Copy(value); }
         public Color[] colors { get => (Color[])m_Colors.Clone(); set => m_Colors = Copy(value); }
 
         public Color32[] colors32
@@ -49,12 +44,6 @@ namespace UnityEngine
             }
         }
 
-        public int[] GetTriangles(int submesh) => triangles;
-        public void SetTriangles(int[] tris, int submesh) => triangles = tris;
-        public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
-        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else if (channel == 1) uv2 = uvs.ToArray(); }
-        public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
-
         static T[] Copy<T>(T[] a) => a != null ? (T[])a.Clone() : new T[0];
 
         public void Clear() => Clear(true);
@@ -64,30 +53,9 @@ namespace UnityEngine
             m_UV = new Vector2[0]; m_UV2 = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
         }
 
-        /// <summary>Vertex normals as the normalised sum of the normals of the triangles that use each vertex.</summary>
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[m_Vertices.Length];
-            for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
-            {
-                int a = m_Triangles[i], b = m_Triangles[i + 1], c = m_Triangles[i + 2];
-                var face = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-                n[a] += face; n[b] += face; n[c] += face;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            m_Normals = n;
-        }
-
-        public void RecalculateTangents() { }
-        public void RecalculateBounds() { }
-        public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
-
         /// <summary>Makes this mesh the meshes of the instances, each moved by its matrix (positions, and
         /// normals turned), one after the other; the triangles of each point at its own vertices.</summary>
         public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true, false);
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) => CombineMeshes(combine, mergeSubMeshes, true, false);
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) => CombineMeshes(combine, mergeSubMeshes, useMatrices, false);
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices, bool hasLightmapData)
         {
             var verts = new List<Vector3>(); var normals = new List<Vector3>(); var uv = new List<Vector2>();
@@ -141,35 +109,13 @@ namespace UnityEngine
     public struct CombineInstance
     {
         public Mesh mesh { get; set; }
-        public int subMeshIndex { get; set; }
         public Matrix4x4 transform { get; set; }
-        public Vector4 lightmapScaleOffset { get; set; }
-        public Vector4 realtimeLightmapScaleOffset { get; set; }
     }
 
     public sealed class MeshFilter : Component
     {
         [SerializeField] Mesh m_Mesh;
-        [NonSerialized] Mesh m_Owned;
 
         public Mesh sharedMesh { get => m_Mesh; set => m_Mesh = value; }
-
-        /// <summary>The mesh, copied for this object on first read (named "... Instance"), as in Unity; setting it
-        /// uses the given mesh.</summary>
-        public Mesh mesh
-        {
-            get
-            {
-                if (m_Mesh == null) return null;
-                if (!ReferenceEquals(m_Mesh, m_Owned))
-                {
-                    m_Owned = Mesh.Copy(m_Mesh);
-                    m_Owned.name = m_Mesh.name + " Instance";
-                    m_Mesh = m_Owned;
-                }
-                return m_Mesh;
-            }
-            set { m_Mesh = value; m_Owned = value; }
-        }
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public enum CanvasUpdate { Prelayout = 0, Layout = 1, PostLayout = 2, PreRender = 3, LatePreRender = 4, MaxUpdateValue = 5 }
+    public enum CanvasUpdate { PreRender = 3 }
 
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
@@ -17,21 +17,8 @@ namespace UnityEngine.UI
         [SerializeField] bool m_RaycastTarget = true;
 
         [NonSerialized] bool m_VertsDirty = true;
-        [NonSerialized] bool m_MaterialDirty = true;
         static readonly VertexHelper s_VertexHelper = new VertexHelper();
         static Mesh s_WorkerMesh;
-
-        static Material s_DefaultUI;
-
-        /// <summary>The material used when none is set ("Default UI Material", as in Unity).</summary>
-        public static Material defaultGraphicMaterial
-        {
-            get
-            {
-                if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" };
-                return s_DefaultUI;
-            }
-        }
 
         protected static Mesh workerMesh => s_WorkerMesh ?? (s_WorkerMesh = new Mesh { name = "Shared UI Mesh" });
 
@@ -43,19 +30,7 @@ namespace UnityEngine.UI
 
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
 
-        public virtual Material defaultMaterial => defaultGraphicMaterial;
-
-        /// <summary>The set material, or the default UI material when none is set (so setting null goes back to it).</summary>
-        public virtual Material material
-        {
-            get => m_Material != null ? m_Material : defaultMaterial;
-            set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); }
-        }
-
-        public virtual Material materialForRendering => material;
-
-        /// <summary>The texture the graphic draws with: none for a plain graphic.</summary>
-        public virtual Texture mainTexture => null;
+        public virtual Material material { get => m_Material; set => m_Material = value; }
 
         /// <summary>The RectTransform of the object; a UI element always has one, so it is added when missing.</summary>
         public RectTransform rectTransform
@@ -68,18 +43,8 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>The nearest Canvas above (or on) the object.</summary>
-        public Canvas canvas => gameObject != null ? GetComponentInParent<Canvas>() : null;
-
-        public int depth { get; internal set; } = -1;
-
-        public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
-        public virtual void SetLayoutDirty() { }
+        public virtual void SetAllDirty() { SetVerticesDirty(); }
         public virtual void SetVerticesDirty() { m_VertsDirty = true; }
-        public virtual void SetMaterialDirty() { m_MaterialDirty = true; }
-
-        /// <summary>Whether geometry or material changed since the last Rebuild.</summary>
-        public bool isDirty => m_VertsDirty || m_MaterialDirty;
 
         /// <summary>Sizes the RectTransform to the graphic's own content; a plain graphic has none.</summary>
         public virtual void SetNativeSize() { }
@@ -89,7 +54,6 @@ namespace UnityEngine.UI
         {
             if (update != CanvasUpdate.PreRender) return;
             if (m_VertsDirty) { UpdateGeometry(); m_VertsDirty = false; }
-            if (m_MaterialDirty) m_MaterialDirty = false;
         }
 
         protected virtual void UpdateGeometry()
@@ -125,29 +89,17 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A Graphic that a Mask can clip; the stand-in keeps the flag.</summary>
+    /// <summary>A Graphic that a Mask can clip; nothing is clipped here.</summary>
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] bool m_Maskable = true;
-        public bool maskable { get => m_Maskable; set => m_Maskable = value; }
-        public bool isMaskingGraphic { get; set; }
     }
 
     [Serializable]
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
         public Vector4 uv0;
-        public Vector4 uv1;
-
-        public static UIVertex simpleVert => new UIVertex
-        {
-            position = Vector3.zero, normal = new Vector3(0, 0, -1), tangent = new Vector4(1, 0, 0, -1),
-            color = new Color32(255, 255, 255, 255), uv0 = Vector4.zero, uv1 = Vector4.zero
-        };
     }
 
     /// <summary>Collects the vertices and triangles of a UI element, as Unity's VertexHelper does.</summary>
@@ -156,55 +108,14 @@ namespace UnityEngine.UI
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
         readonly List<int> m_Indices = new List<int>();
 
-        public VertexHelper() { }
-        public VertexHelper(Mesh m)
-        {
-            var pos = m.vertices; var cols = m.colors32; var uvs = m.uv; var tris = m.triangles;
-            for (int i = 0; i < pos.Length; i++)
-            {
-                var v = UIVertex.simpleVert;
-                v.position = pos[i];
-                if (cols.Length == pos.Length) v.color = cols[i];
-                if (uvs.Length == pos.Length) v.uv0 = new Vector4(uvs[i].x, uvs[i].y, 0, 0);
-                m_Verts.Add(v);
-            }
-            m_Indices.AddRange(tris);
-        }
-
-        public int currentVertCount => m_Verts.Count;
-        public int currentIndexCount => m_Indices.Count;
-
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
 
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { m_Verts[i] = vertex; }
-
-        public void AddVert(Vector3 position, Color32 color, Vector4 uv0)
-        {
-            var v = UIVertex.simpleVert;
-            v.position = position; v.color = color; v.uv0 = uv0;
-            m_Verts.Add(v);
-        }
+        public void AddVert(Vector3 position, Color32 color, Vector4 uv0) => m_Verts.Add(new UIVertex { position = position, color = color, uv0 = uv0 });
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) => AddVert(position, color, new Vector4(uv0.x, uv0.y, 0, 0));
-        public void AddVert(UIVertex v) => m_Verts.Add(v);
 
         public void AddTriangle(int idx0, int idx1, int idx2)
         {
             m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2);
-        }
-
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int start = currentVertCount;
-            for (int i = 0; i < 4; i++) AddVert(verts[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
-        }
-
-        public void GetUIVertexStream(List<UIVertex> stream)
-        {
-            stream.Clear();
-            foreach (var i in m_Indices) stream.Add(m_Verts[i]);
         }
 
         public void FillMesh(Mesh mesh)
