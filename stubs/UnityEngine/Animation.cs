@@ -1,42 +1,31 @@
 // Stand-in for Unity's Animator (with AnimatorStateInfo, RuntimeAnimatorController and AnimationClip): nothing
-// is animated, but Play keeps the state played on its layer and its time runs on while the Animator is
-// enabled on an active object (Time.time times speed), so GetCurrentAnimatorStateInfo gives the state and
+// is animated, but Play keeps the state played on its one layer and its time runs on while the Animator is
+// enabled on an active object (Time.time), so GetCurrentAnimatorStateInfo gives the state and
 // its normalizedTime (time over the state's length: its clip's length from the controller, else 1 s, the
 // length Unity gives a state without a motion).
 using System;
-using System.Text;
 
 namespace UnityEngine
 {
-    public class Motion : Object { }
-
-    public class AnimationClip : Motion
+    public class AnimationClip : Object
     {
         [SerializeField] float m_Length = 1f;
-        [SerializeField] bool m_Loop;
-
-        public AnimationClip() { }
 
         /// <summary>Stand-in only: a clip of that name and length (Unity makes clips in the editor).</summary>
-        public AnimationClip(string name, float length, bool loop = false)
+        public AnimationClip(string name, float length)
         {
             this.name = name;
             m_Length = length;
-            m_Loop = loop;
         }
 
         public float length => m_Length;
-        public bool isLooping => m_Loop;
     }
 
-    /// <summary>The states an Animator plays: one state per clip, named as the clip; the layer names.</summary>
+    /// <summary>The states an Animator plays, on one layer: one state per clip, named as the clip.</summary>
     public class RuntimeAnimatorController : Object
     {
         [SerializeField] AnimationClip[] m_AnimationClips = new AnimationClip[0];
-        [SerializeField] string[] m_Layers = { "Base Layer" };
         [SerializeField] string m_DefaultState = "";
-
-        public RuntimeAnimatorController() { }
 
         /// <summary>Stand-in only: a one-layer controller with these clips; the first is the default state.</summary>
         public RuntimeAnimatorController(params AnimationClip[] clips)
@@ -44,8 +33,6 @@ namespace UnityEngine
             m_AnimationClips = clips ?? new AnimationClip[0];
             if (m_AnimationClips.Length > 0 && m_AnimationClips[0] != null) m_DefaultState = m_AnimationClips[0].name;
         }
-        internal int LayerCount => m_Layers != null && m_Layers.Length > 0 ? m_Layers.Length : 1;
-        internal string LayerName(int i) => m_Layers != null && i < m_Layers.Length ? m_Layers[i] : i == 0 ? "Base Layer" : "Layer " + i;
         internal string DefaultState => m_DefaultState ?? "";
 
         internal AnimationClip FindClip(string state)
@@ -57,9 +44,7 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal string m_Name, m_Layer;
-        internal float m_NormalizedTime, m_Length, m_Speed;
-        internal bool m_Loop;
+        internal float m_NormalizedTime;
         /// <summary>Passes of the state so far: 0 at the start, 1 at the end of the first pass, growing on.</summary>
         public float normalizedTime => m_NormalizedTime;
     }
@@ -67,19 +52,19 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [SerializeField] RuntimeAnimatorController m_Controller;
-        [SerializeField] float m_Speed = 1f;
 
         class LayerState { public string Name = ""; public float Time; public float LastSample; }
         [NonSerialized] LayerState[] m_Layers;
 
-        /// <summary>The controller; none counts as one layer of clip-less states.</summary>
+        /// <summary>The controller; none counts as clip-less states.</summary>
         public RuntimeAnimatorController runtimeAnimatorController
         {
             get => m_Controller;
             set { m_Controller = value; m_Layers = null; }
         }
 
-        public int layerCount => m_Controller != null ? m_Controller.LayerCount : 1;
+        /// <summary>A controller here has one layer.</summary>
+        public int layerCount => 1;
 
         LayerState[] Layers
         {
@@ -103,7 +88,7 @@ namespace UnityEngine
             // Time.time is behind during a fixed step: the clock only moves forward.
             if (now > s.LastSample)
             {
-                if (isActiveAndEnabled) s.Time += (now - s.LastSample) * m_Speed;
+                if (isActiveAndEnabled) s.Time += (now - s.LastSample);
                 s.LastSample = now;
             }
             return s;
@@ -146,17 +131,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             var s = Sample(layerIndex);
-            float len = LengthOf(s.Name);
-            var clip = m_Controller != null ? m_Controller.FindClip(s.Name) : null;
-            return new AnimatorStateInfo
-            {
-                m_Name = s.Name,
-                m_Layer = m_Controller != null ? m_Controller.LayerName(layerIndex) : "Base Layer",
-                m_NormalizedTime = s.Time / len,
-                m_Length = len,
-                m_Speed = m_Speed,
-                m_Loop = clip != null && clip.isLooping
-            };
+            return new AnimatorStateInfo { m_NormalizedTime = s.Time / LengthOf(s.Name) };
         }
     }
 }

@@ -1,53 +1,22 @@
-// Stand-in for Unity's ParticleSystem (with its main, emission and colour-over-lifetime modules, the
-// MinMaxCurve and MinMaxGradient values and the Particle struct) and ParticleSystemRenderer. Nothing is drawn,
-// but the play state is real and particles are simulated plainly on the loop's time (read lazily when the
-// system is asked): emitted at the emission rate while playing, for the duration unless looping, each living
-// startLifetime; a non-looping system stops by itself when its duration is over and its particles are gone.
-// Modules are structs that read and write through to their system, as in Unity.
+// Stand-in for Unity's ParticleSystem (with its main and colour-over-lifetime modules, the MinMaxGradient value
+// and the Particle struct) and ParticleSystemRenderer. Nothing is drawn, but the play state is real and
+// particles are simulated plainly on the loop's time (read lazily when the system is asked): emitted at the
+// emission rate while playing, each living startLifetime. Modules are structs that read and write through to
+// their system, as in Unity.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
-    public enum ParticleSystemGradientMode { Color = 0, TwoColors = 2 }
-    public enum ParticleSystemCurveMode { Constant = 0, TwoConstants = 3 }
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1 }
-
     public sealed class ParticleSystem : Component
     {
         [Serializable]
-        public struct MinMaxCurve
-        {
-            [SerializeField] ParticleSystemCurveMode m_Mode;
-            [SerializeField] float m_ConstantMin, m_ConstantMax;
-            [SerializeField] float m_CurveMultiplier;
-
-            public MinMaxCurve(float constant) { m_Mode = ParticleSystemCurveMode.Constant; m_ConstantMin = m_ConstantMax = constant; m_CurveMultiplier = 1f; }
-            public float constant { get => m_ConstantMax; set => m_ConstantMax = value; }
-            public float constantMin { get => m_ConstantMin; set => m_ConstantMin = value; }
-            public float constantMax { get => m_ConstantMax; set => m_ConstantMax = value; }
-
-            /// <summary>The value for a random factor 0..1 (two constants: between them; curves are not kept).</summary>
-            public float Evaluate(float time, float lerpFactor) =>
-                m_Mode == ParticleSystemCurveMode.TwoConstants ? m_ConstantMin + (m_ConstantMax - m_ConstantMin) * Mathf.Clamp01(lerpFactor)
-                : m_Mode == ParticleSystemCurveMode.Constant ? m_ConstantMax : m_CurveMultiplier;
-
-            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
-        }
-
-        [Serializable]
         public struct MinMaxGradient
         {
-            [SerializeField] ParticleSystemGradientMode m_Mode;
-            [SerializeField] Color m_ColorMin, m_ColorMax;
+            [SerializeField] Color m_Color;
 
-            public MinMaxGradient(Color color) { m_Mode = ParticleSystemGradientMode.Color; m_ColorMin = m_ColorMax = color; }
-            public Color color { get => m_ColorMax; set => m_ColorMax = value; }
-
-            /// <summary>The colour for a random factor 0..1 (two colours: between them; gradients are not kept).</summary>
-            public Color Evaluate(float time, float lerpFactor) =>
-                m_Mode == ParticleSystemGradientMode.TwoColors ? Color.Lerp(m_ColorMin, m_ColorMax, lerpFactor) : m_ColorMax;
+            public MinMaxGradient(Color color) { m_Color = color; }
+            public Color color { get => m_Color; set => m_Color = value; }
 
             public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
         }
@@ -57,10 +26,7 @@ namespace UnityEngine
             public Vector3 position { get; set; }
             public Vector3 velocity { get; set; }
             public Color32 startColor { get; set; }
-            public float startSize { get; set; }
-            public float startLifetime { get; set; }
             public float remainingLifetime { get; set; }
-            public uint randomSeed { get; set; }
         }
 
         public struct MainModule
@@ -79,26 +45,15 @@ namespace UnityEngine
 
         enum State { Stopped, Playing, Paused }
 
-        [SerializeField] float m_Duration = 5f;
-        [SerializeField] bool m_Looping = true;
-        [SerializeField] bool m_Prewarm;
-        [SerializeField] MinMaxCurve m_StartDelay = 0f;
-        [SerializeField] MinMaxCurve m_StartLifetime = 5f;
-        [SerializeField] MinMaxCurve m_StartSpeed = 5f;
-        [SerializeField] MinMaxCurve m_StartSize = 1f;
+        [SerializeField] float m_StartLifetime = 5f;
+        [SerializeField] float m_StartSpeed = 5f;
         [SerializeField] MinMaxGradient m_StartColor = Color.white;
-        [SerializeField] float m_SimulationSpeed = 1f;
-        [SerializeField] bool m_UseUnscaledTime;
         [SerializeField] bool m_PlayOnAwake = true;
-        [SerializeField] int m_MaxParticles = 1000;
-        [SerializeField] ParticleSystemSimulationSpace m_SimulationSpace = ParticleSystemSimulationSpace.Local;
-        [SerializeField] bool m_EmissionEnabled = true;
-        [SerializeField] MinMaxCurve m_RateOverTime = 10f;
+        [SerializeField] float m_RateOverTime = 10f;
         [SerializeField] MinMaxGradient m_ColorOverLifetime = Color.white;
 
         // Runtime state: not copied by Instantiate.
         [NonSerialized] State m_State = State.Stopped;
-        [NonSerialized] bool m_Emitting;
         [NonSerialized] float m_Time;
         [NonSerialized] float m_LastSample;
         [NonSerialized] float m_EmitCarry;
@@ -117,14 +72,14 @@ namespace UnityEngine
         public bool isPaused { get { Advance(); return m_State == State.Paused; } }
         public int particleCount { get { Advance(); return m_Particles.Count; } }
 
-        /// <summary>Seconds since the system started playing (within the current cycle for a loop).</summary>
+        /// <summary>Seconds since the system started playing.</summary>
         public float time
         {
-            get { Advance(); return m_Looping && m_Duration > 0 ? m_Time % m_Duration : Math.Min(m_Time, m_Duration); }
+            get { Advance(); return m_Time; }
             set { Advance(); m_Time = Math.Max(0f, value); }
         }
 
-        float Now => m_UseUnscaledTime ? Time.unscaledTime : Time.time;
+        float Now => Time.time;
         float Rand() => (float)(m_Random ?? (m_Random = new System.Random(GetInstanceID()))).NextDouble();
 
         IEnumerable<ParticleSystem> Systems(bool withChildren)
@@ -144,24 +99,19 @@ namespace UnityEngine
             if (m_State == State.Paused) { m_State = State.Playing; m_LastSample = Now; return; }
             if (m_State == State.Playing) return;
             m_State = State.Playing;
-            m_Emitting = true;
             m_EmitCarry = 0f;
             m_LastSample = Now;
-            if (m_Prewarm && m_Looping) Simulate(m_Duration);
         }
 
-        /// <summary>Stops emitting at once; the particles alive die out as they would (or are cleared).</summary>
-        public void Stop() => Stop(true, ParticleSystemStopBehavior.StopEmitting);
-        public void Stop(bool withChildren) => Stop(withChildren, ParticleSystemStopBehavior.StopEmitting);
-        public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior)
+        /// <summary>Stops emitting at once; the particles alive die out as they would.</summary>
+        public void Stop() => Stop(true);
+        public void Stop(bool withChildren)
         {
             foreach (var ps in Systems(withChildren))
             {
                 ps.Advance();
                 ps.m_State = State.Stopped;
-                ps.m_Emitting = false;
                 ps.m_Time = 0f;
-                if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear) ps.m_Particles.Clear();
             }
         }
         public void Pause(bool withChildren)
@@ -187,7 +137,7 @@ namespace UnityEngine
             if (particles == null) throw new ArgumentNullException(nameof(particles));
             Advance();
             m_Particles.Clear();
-            for (int i = 0; i < Math.Min(size, particles.Length) && m_Particles.Count < m_MaxParticles; i++)
+            for (int i = 0; i < Math.Min(size, particles.Length); i++)
                 if (particles[i].remainingLifetime > 0f) m_Particles.Add(particles[i]);
         }
 
@@ -200,7 +150,7 @@ namespace UnityEngine
             m_LastSample = now;
             if (m_State == State.Paused || gameObject == null || !gameObject.activeInHierarchy) return;
             if (m_State == State.Stopped && m_Particles.Count == 0) return;
-            Simulate(dt * m_SimulationSpeed);
+            Simulate(dt);
         }
 
         void Simulate(float dt)
@@ -216,53 +166,38 @@ namespace UnityEngine
             }
             if (m_State != State.Playing) return;
 
-            float t0 = m_Time, t1 = m_Time + dt;
-            float delay = m_StartDelay.constant;
-            if (m_Emitting && m_EmissionEnabled)
+            float rate = m_RateOverTime;
+            if (rate > 0f)
             {
-                float from = Math.Max(t0, delay);
-                float to = m_Looping ? t1 : Math.Min(t1, delay + m_Duration);
-                float rate = m_RateOverTime.constant;
-                if (to > from && rate > 0f)
+                float exact = rate * dt + m_EmitCarry;
+                int n = (int)Math.Floor(exact);
+                m_EmitCarry = exact - n;
+                // Newest first: the i-th newest has lived i steps already; older ones would be dead.
+                float step = 1f / rate;
+                var born = new List<float>();
+                for (int i = 0; i < n; i++)
                 {
-                    float exact = rate * (to - from) + m_EmitCarry;
-                    int n = (int)Math.Floor(exact);
-                    m_EmitCarry = exact - n;
-                    // Newest first: a particle born at b has lived to - b already; older ones would be dead.
-                    float step = 1f / rate;
-                    var born = new List<float>();
-                    for (int i = 0; i < n; i++)
-                    {
-                        float age = (t1 - to) + i * step;
-                        if (age >= MaxLifetime || born.Count + m_Particles.Count >= m_MaxParticles) break;
-                        born.Add(age);
-                    }
-                    for (int i = born.Count - 1; i >= 0; i--) AddParticle(born[i]);
+                    float age = i * step;
+                    if (age >= m_StartLifetime) break;
+                    born.Add(age);
                 }
+                for (int i = born.Count - 1; i >= 0; i--) AddParticle(born[i]);
             }
-            m_Time = t1;
-            if (!m_Looping && m_Time >= delay + m_Duration) m_Emitting = false;
-            if (!m_Emitting && m_Particles.Count == 0) { m_State = State.Stopped; m_Time = 0f; }
+            m_Time += dt;
         }
-
-        float MaxLifetime => Math.Max(m_StartLifetime.constantMax, m_StartLifetime.constantMin);
 
         void AddParticle(float age)
         {
-            if (m_Particles.Count >= m_MaxParticles) return;
-            float life = m_StartLifetime.Evaluate(0f, Rand());
+            float life = m_StartLifetime;
             if (life - age <= 0f) return;
             var dir = new Vector3(Rand() * 2 - 1, Rand() * 2 - 1, Rand() * 2 - 1).normalized;
             var p = new Particle
             {
-                startLifetime = life,
                 remainingLifetime = life - age,
-                startSize = m_StartSize.Evaluate(0f, Rand()),
-                startColor = m_StartColor.Evaluate(0f, Rand()),
-                velocity = dir * m_StartSpeed.Evaluate(0f, Rand()),
-                randomSeed = (uint)(Rand() * uint.MaxValue)
+                startColor = m_StartColor.color,
+                velocity = dir * m_StartSpeed
             };
-            p.position = (m_SimulationSpace == ParticleSystemSimulationSpace.World && transform != null ? transform.position : Vector3.zero) + p.velocity * age;
+            p.position = p.velocity * age;
             m_Particles.Add(p);
         }
 

@@ -24,33 +24,21 @@ namespace Umeng
     public static class Analytics
     {
         public static readonly List<UmengEvent> Events = new List<UmengEvent>();
-        public static bool Started { get; private set; }
-        public static bool LogEnabled { get; private set; }
-        public static int Pauses { get; private set; }
-        public static int Resumes { get; private set; }
-        public static bool ProcessKilled { get; private set; }
 
         /// <summary>Tests: forgets what was recorded.</summary>
         public static void Reset()
         {
             Events.Clear();
             GA.Levels.Clear();
-            Started = false;
-            LogEnabled = false;
-            Pauses = 0;
-            Resumes = 0;
-            ProcessKilled = false;
         }
 
         public static void Start()
         {
-            Started = true;
             Debug.Log("[Umeng] start");
         }
 
         public static void SetLogEnabled(bool value)
         {
-            LogEnabled = value;
         }
 
         public static void Event(string eventId)
@@ -75,17 +63,14 @@ namespace Umeng
 
         public static void onPause()
         {
-            Pauses++;
         }
 
         public static void onResume()
         {
-            Resumes++;
         }
 
         public static void onKillProcess()
         {
-            ProcessKilled = true;
         }
 
         static void Record(UmengEvent e)

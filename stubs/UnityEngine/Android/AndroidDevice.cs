@@ -25,21 +25,10 @@ namespace UnityEngine
         public Dictionary<string, string> Parameters = new Dictionary<string, string>();
     }
 
-    /// <summary>A share the game started ("FB" or "Messenger").</summary>
-    public sealed class DeviceShare
-    {
-        public string App;
-        public string Title;
-        public string Context;
-        public string Param;
-    }
-
     /// <summary>A Google Pay request and how it was answered.</summary>
     public sealed class DevicePurchase
     {
         public string Sku;
-        public string ItemType;
-        public bool Paid;
         /// <summary>The CallbackHandler method the answer went to, and its message.</summary>
         public string AnswerMethod;
         public string AnswerMessage;
@@ -55,17 +44,11 @@ namespace UnityEngine
         // ---- what tests read ----
         /// <summary>Vibration patterns in milliseconds (showVibrator; showVibratorNoDelay gives one entry).</summary>
         public static readonly List<long[]> Vibrations = new List<long[]>();
-        public static int VibratorCancels { get; private set; }
         public static readonly List<DeviceEvent> FirebaseEvents = new List<DeviceEvent>();
         public static readonly List<DeviceEvent> AdjustEvents = new List<DeviceEvent>();
-        public static readonly List<DeviceShare> Shares = new List<DeviceShare>();
         public static readonly List<DevicePurchase> Purchases = new List<DevicePurchase>();
-        /// <summary>Signatures the game asked callSignatures to check (every one refused).</summary>
-        public static readonly List<string> SignatureChecks = new List<string>();
         /// <summary>What the ad service reported to the game's listeners, as "method(arg, ...)", in order.</summary>
         public static readonly List<string> AdReports = new List<string>();
-        /// <summary>Calls no stand-in answers, as "class.method".</summary>
-        public static readonly List<string> UnknownCalls = new List<string>();
 
         // ---- what a test's own call may set ----
         /// <summary>False (the default): Google Pay answers unpaid. Only a test sets it true.</summary>
@@ -85,14 +68,10 @@ namespace UnityEngine
         public static void Reset()
         {
             Vibrations.Clear();
-            VibratorCancels = 0;
             FirebaseEvents.Clear();
             AdjustEvents.Clear();
-            Shares.Clear();
             Purchases.Clear();
-            SignatureChecks.Clear();
             AdReports.Clear();
-            UnknownCalls.Clear();
             GooglePayPaid = false;
             AdNoFill = false;
             VideoWatchedToEnd = true;
@@ -167,7 +146,6 @@ namespace UnityEngine
 
         static object Unknown(string className, string member)
         {
-            UnknownCalls.Add(className + "." + member);
             Debug.LogWarning("[AndroidDevice] no answer for " + className + "." + member + ", default returned");
             return null;
         }
@@ -264,7 +242,6 @@ namespace UnityEngine
             {
                 case "callSignatures":
                     // The licence check stays in force: this device never vouches for the signature.
-                    SignatureChecks.Add(Arg(args, 0));
                     Debug.Log("[AndroidDevice] callSignatures refused");
                     result = false;
                     return true;
@@ -273,14 +250,7 @@ namespace UnityEngine
                     return true;
                 case "startShareFB":
                 case "startShareMessenger":
-                    Shares.Add(new DeviceShare
-                    {
-                        App = method == "startShareFB" ? "FB" : "Messenger",
-                        Title = Arg(args, 0),
-                        Context = Arg(args, 1),
-                        Param = Arg(args, 2)
-                    });
-                    Debug.Log("[AndroidDevice] share to " + Shares[Shares.Count - 1].App + ": " + Arg(args, 0));
+                    Debug.Log("[AndroidDevice] share to " + (method == "startShareFB" ? "FB" : "Messenger") + ": " + Arg(args, 0));
                     return true;
                 case "getMemory":
                     result = (float)(Environment.WorkingSet / (1024.0 * 1024.0));
@@ -291,7 +261,7 @@ namespace UnityEngine
 
         static void GooglePay(string sku, string itemType)
         {
-            var purchase = new DevicePurchase { Sku = sku, ItemType = itemType, Paid = GooglePayPaid };
+            var purchase = new DevicePurchase { Sku = sku };
             if (!GooglePayPaid)
             {
                 purchase.AnswerMethod = "GooglePayFail";
@@ -356,7 +326,6 @@ namespace UnityEngine
                         result = true;
                         return true;
                     case "cancelVibrator":
-                        VibratorCancels++;
                         result = true;
                         return true;
                     case "adjustEvent":

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_Delta, s_Unscaled, s_UnscaledDelta, s_FixedTime, s_SavedDelta;
+        static float s_Time, s_Delta, s_Unscaled, s_FixedTime;
         static int s_Frame;
         static bool s_InFixed;
         public static float time => s_InFixed ? s_FixedTime : s_Time;
@@ -23,12 +23,12 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             s_Frame++;
-            s_UnscaledDelta = dt; s_Unscaled += dt;
+            s_Unscaled += dt;
             s_Delta = dt * timeScale; s_Time += s_Delta;
         }
         internal static void BeginFixed() { s_InFixed = true; s_FixedTime += fixedDeltaTime; }
         internal static void EndFixed() { s_InFixed = false; }
-        internal static void ResetClock() { s_Time = s_Delta = s_Unscaled = s_UnscaledDelta = s_FixedTime = s_SavedDelta = 0; s_Frame = 0; timeScale = 1; }
+        internal static void ResetClock() { s_Time = s_Delta = s_Unscaled = s_FixedTime = 0; s_Frame = 0; timeScale = 1; }
     }
 
     /// <summary>Mouse button state; a host sets it between frames, the edge flags last one frame.</summary>

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Mesh, MeshFilter and CombineInstance: vertex data kept in arrays (getters return
-// copies, as in Unity), CombineMeshes merging meshes through their matrices, RecalculateNormals from the
-// triangles, and MeshFilter.mesh copying the shared mesh for its object on first read.
+// copies, as in Unity) and CombineMeshes merging meshes through their matrices.
 using System;
 using System.Collections.Generic;
 
@@ -9,10 +8,7 @@ namespace UnityEngine
     public sealed class Mesh : Object
     {
         Vector3[] m_Vertices = new Vector3[0];
-        Vector3[] m_Normals = new Vector3[0];
-        Vector4[] m_Tangents = new Vector4[0];
         Vector2[] m_UV = new Vector2[0];
-        Vector2[] m_UV2 = new Vector2[0];
         Color[] m_Colors = new Color[0];
         int[] m_Triangles = new int[0];
 
@@ -46,28 +42,22 @@ namespace UnityEngine
 
         static T[] Copy<T>(T[] a) => a != null ? (T[])a.Clone() : new T[0];
 
-        public void Clear() => Clear(true);
-        public void Clear(bool keepVertexLayout)
+        public void Clear()
         {
-            m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Tangents = new Vector4[0];
-            m_UV = new Vector2[0]; m_UV2 = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
+            m_Vertices = new Vector3[0]; m_UV = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
         }
 
-        /// <summary>Makes this mesh the meshes of the instances, each moved by its matrix (positions, and
-        /// normals turned), one after the other; the triangles of each point at its own vertices.</summary>
-        public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true, false);
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices, bool hasLightmapData)
+        /// <summary>Makes this mesh the meshes of the instances, each moved by its matrix, one after the other; the
+        /// triangles of each point at its own vertices.</summary>
+        public void CombineMeshes(CombineInstance[] combine)
         {
-            var verts = new List<Vector3>(); var normals = new List<Vector3>(); var uv = new List<Vector2>();
-            var uv2 = new List<Vector2>(); var colors = new List<Color>(); var tris = new List<int>();
-            bool allNormals = true, allUV = true, allUV2 = true, allColors = true;
+            var verts = new List<Vector3>(); var uv = new List<Vector2>(); var colors = new List<Color>(); var tris = new List<int>();
+            bool allUV = true, allColors = true;
             foreach (var ci in combine)
             {
                 var m = ci.mesh;
                 if (m == null) continue;
-                allNormals &= m.m_Normals.Length == m.m_Vertices.Length;
                 allUV &= m.m_UV.Length == m.m_Vertices.Length;
-                allUV2 &= m.m_UV2.Length == m.m_Vertices.Length;
                 allColors &= m.m_Colors.Length == m.m_Vertices.Length;
             }
             foreach (var ci in combine)
@@ -75,19 +65,14 @@ namespace UnityEngine
                 var m = ci.mesh;
                 if (m == null) { Debug.LogWarning("Combine mesh instance is null."); continue; }
                 int offset = verts.Count;
-                var mat = useMatrices ? ci.transform : Matrix4x4.identity;
-                foreach (var v in m.m_Vertices) verts.Add(mat.MultiplyPoint3x4(v));
-                if (allNormals) foreach (var v in m.m_Normals) normals.Add(mat.MultiplyVector(v).normalized);
+                foreach (var v in m.m_Vertices) verts.Add(ci.transform.MultiplyPoint3x4(v));
                 if (allUV) uv.AddRange(m.m_UV);
-                if (allUV2) uv2.AddRange(m.m_UV2);
                 if (allColors) colors.AddRange(m.m_Colors);
                 foreach (var t in m.m_Triangles) tris.Add(t + offset);
             }
             Clear();
             m_Vertices = verts.ToArray();
-            if (allNormals) m_Normals = normals.ToArray();
             if (allUV) m_UV = uv.ToArray();
-            if (allUV2) m_UV2 = uv2.ToArray();
             if (allColors) m_Colors = colors.ToArray();
             m_Triangles = tris.ToArray();
         }
@@ -100,8 +85,7 @@ namespace UnityEngine
             return new Mesh
             {
                 name = src.name,
-                m_Vertices = Copy(src.m_Vertices), m_Normals = Copy(src.m_Normals), m_Tangents = Copy(src.m_Tangents),
-                m_UV = Copy(src.m_UV), m_UV2 = Copy(src.m_UV2), m_Colors = Copy(src.m_Colors), m_Triangles = Copy(src.m_Triangles)
+                m_Vertices = Copy(src.m_Vertices), m_UV = Copy(src.m_UV), m_Colors = Copy(src.m_Colors), m_Triangles = Copy(src.m_Triangles)
             };
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's renderers (Renderer, MeshRenderer, SkinnedMeshRenderer, SpriteRenderer,
 // TrailRenderer) and the UnityEngine.Rendering enums they use: materials (with Unity's per-renderer copy on
-// reading .material), sorting and shadow settings, sprite and colour; nothing is drawn.
+// reading .material), sorting and shadow settings, sprite and colour, the trail's settings; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Rendering;
@@ -87,8 +87,7 @@ namespace UnityEngine
         public Color color { get => m_Color; set => m_Color = value; }
     }
 
-    /// <summary>A trail behind a moving object; the stand-in keeps its settings and whether it emits. No trail
-    /// points are made, so positionCount is 0 and Clear has nothing to remove.</summary>
+    /// <summary>A trail behind a moving object; the stand-in keeps the settings a prefab gives it.</summary>
     public sealed class TrailRenderer : Renderer
     {
         [SerializeField] float m_Time = 5f;
