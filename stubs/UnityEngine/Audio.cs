@@ -1,7 +1,6 @@
 // Stand-in for Unity's audio (AudioSource, AudioListener, AudioClip.Create) and Handheld.Vibrate: nothing is
 // heard, but a source plays for its clip's length (over the pitch) in the loop's unscaled time, as audio runs
-// in Unity regardless of Time.timeScale; one-shots count as playing too, loops play until stopped, and
-// AudioListener.pause holds every source's clock.
+// in Unity regardless of Time.timeScale; one-shots count as playing too, and loops play until stopped.
 using System;
 using System.Collections.Generic;
 
@@ -9,10 +8,6 @@ namespace UnityEngine
 {
     public partial class AudioClip
     {
-        int m_Channels = 1;
-        int m_Frequency;
-        int m_Samples;
-
         /// <summary>A silent clip of lengthSamples samples at frequency Hz (its length is their ratio).</summary>
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
@@ -22,9 +17,6 @@ namespace UnityEngine
             return new AudioClip
             {
                 name = name ?? "",
-                m_Channels = channels,
-                m_Frequency = frequency,
-                m_Samples = lengthSamples,
                 m_Length = (float)lengthSamples / frequency
             };
         }
@@ -32,20 +24,6 @@ namespace UnityEngine
 
     public sealed class AudioListener : Behaviour
     {
-        static bool s_Pause;
-        static float s_PausedAt, s_PausedTotal;
-
-        /// <summary>The audio clock: unscaled loop time less the time spent paused.</summary>
-        internal static float Clock
-        {
-            get
-            {
-                float now = Time.unscaledTime;
-                if (now < s_PausedAt) { s_PausedAt = 0; s_PausedTotal = 0; s_Pause = false; }   // the loop was reset
-                if (now < s_PausedTotal) s_PausedTotal = 0;
-                return (s_Pause ? s_PausedAt : now) - s_PausedTotal;
-            }
-        }
     }
 
     public sealed class AudioSource : Behaviour
@@ -55,13 +33,10 @@ namespace UnityEngine
         [SerializeField] float m_Pitch = 1f;
         [SerializeField] bool m_Loop;
         [SerializeField] bool m_PlayOnAwake = true;
-        [SerializeField] bool m_IgnoreListenerPause;
 
         // Runtime state: not copied by Instantiate.
         [NonSerialized] bool m_Playing;            // Play was called and Stop was not
-        [NonSerialized] bool m_Paused;
         [NonSerialized] float m_StartClock;        // audio clock at which position 0 of the clip plays
-        [NonSerialized] float m_PausedPosition;
         [NonSerialized] List<float> m_OneShotEnds; // audio clock at which each one-shot ends
 
         /// <summary>The clip Play plays; giving the source another clip stops the one playing, as in Unity.</summary>
@@ -73,7 +48,6 @@ namespace UnityEngine
                 if (m_Clip == value) return;
                 m_Clip = value;
                 m_Playing = false;
-                m_Paused = false;
             }
         }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
@@ -84,18 +58,18 @@ namespace UnityEngine
             set
             {
                 float v = Mathf.Clamp(value, -3f, 3f);
-                if (m_Playing && !m_Paused) { float pos = Position(); m_Pitch = v; SetPosition(pos); }
+                if (m_Playing) { float pos = Position(); m_Pitch = v; SetPosition(pos); }
                 else m_Pitch = v;
             }
         }
         public bool loop { get => m_Loop; set => m_Loop = value; }
         public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
 
-        float Now => m_IgnoreListenerPause ? Time.unscaledTime : AudioListener.Clock;
+        float Now => Time.unscaledTime;
         float Speed => Math.Abs(m_Pitch);
 
         /// <summary>Seconds into the clip (before wrapping for a loop); negative while a PlayDelayed waits.</summary>
-        float Position() => m_Paused ? m_PausedPosition : (Now - m_StartClock) * Speed;
+        float Position() => (Now - m_StartClock) * Speed;
         void SetPosition(float pos) { m_StartClock = Now - (Speed > 0 ? pos / Speed : 0); }
 
         /// <summary>Whether the clip (or a one-shot) is still sounding: for a loop until Stop, otherwise until
@@ -105,7 +79,7 @@ namespace UnityEngine
             get
             {
                 if (!isActiveAndEnabled) return false;
-                if (m_Playing && !m_Paused && m_Clip != null)
+                if (m_Playing && m_Clip != null)
                 {
                     if (m_Loop) return true;
                     if (Position() < m_Clip.length) return true;
@@ -133,7 +107,6 @@ namespace UnityEngine
             }
             if (m_Clip == null) return;
             m_Playing = true;
-            m_Paused = false;
             SetPosition(-Math.Max(0f, delay) * Speed);
         }
 
@@ -159,7 +132,6 @@ namespace UnityEngine
         public void Stop()
         {
             m_Playing = false;
-            m_Paused = false;
             m_OneShotEnds?.Clear();
         }
 

@@ -18,7 +18,8 @@ namespace DG.Tweening
     public enum LoopType
     {
         Restart,
-        Yoyo    }
+        Yoyo
+    }
 
     /// <summary>
     /// A tween: a delay, then `loops` cycles of `duration` seconds. Position is the time played after

@@ -14,10 +14,9 @@ namespace PureMVC.Patterns
 
         protected static readonly object m_staticSyncRoot = new object();
 
-        // One observer: either a command type to instantiate or a mediator to call.
+        // One observer: a mediator to call, or (without one) the command mapped to the name.
         private class Observer
         {
-            public Type CommandType;
             public IMediator Mediator;
         }
 
@@ -79,7 +78,7 @@ namespace PureMVC.Patterns
             {
                 if (!m_commandMap.ContainsKey(notificationName))
                 {
-                    AddObserver(notificationName, new Observer { CommandType = commandType });
+                    AddObserver(notificationName, new Observer());
                 }
                 m_commandMap[notificationName] = commandType;
             }

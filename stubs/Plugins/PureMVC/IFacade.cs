@@ -1,7 +1,5 @@
 // Stand-in for the PureMVC framework part: IFacade, the single entry point through which the
-// game registers commands and mediators and sends notifications.
-using System;
-
+// game registers and removes mediators and sends notifications.
 namespace PureMVC.Interfaces
 {
     public interface IFacade : INotifier
