@@ -203,7 +203,6 @@ namespace UnityEngine
             internal string Id;
             internal Kind AdKind;
             internal bool Loaded;
-            internal bool Shown;
         }
 
         /// <summary>A surface answering static calls by placement id (Simpleton, the CN SDK).</summary>
@@ -280,8 +279,6 @@ namespace UnityEngine
                     case "showFloatVideoAd": Show(Kind.Extra, id); return true;
                     case "hideBannerAd":
                     case "hideFloatVideoAd":
-                        Placement hidden;
-                        if (id != null && m_Placements.TryGetValue(id, out hidden)) hidden.Shown = false;
                         return true;
                     case "isLoaded":
                         result = IsLoaded(id);
@@ -333,7 +330,6 @@ namespace UnityEngine
                     return;
                 }
                 string type = TypeName(p.AdKind);
-                p.Shown = true;
                 if (p.AdKind == Kind.Banner)
                 {
                     AndroidDevice.Post(() => Report(m_Listener, m_OnShown, type, id));
@@ -345,7 +341,6 @@ namespace UnityEngine
                 {
                     Report(m_Listener, m_OnShown, type, id);
                     if (rewarded) Report(m_Listener, m_OnRewarded, id);
-                    p.Shown = false;
                     Report(m_Listener, m_OnClosed, type, id);
                     Load(p);
                 });

@@ -15,7 +15,6 @@ namespace UnityEngine.Networking
 {
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
     }
 
     public class UnityWebRequest : IDisposable
@@ -76,7 +75,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (m_Operation != null) return m_Operation;
-            m_Operation = new UnityWebRequestAsyncOperation { webRequest = this };
+            m_Operation = new UnityWebRequestAsyncOperation();
             m_Task = Send();
             lock (s_InFlight) s_InFlight.Add(this);
             if (s_Pump == null)

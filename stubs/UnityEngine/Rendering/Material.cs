@@ -1,6 +1,6 @@
-// Stand-in for the property side of Unity's Material (colour, main texture, named floats, ints, colours and
-// textures, render queue) and the Sprite members beyond the core's (pixelsPerUnit, textureRect). Values are
-// kept by property name; nothing is drawn. The core file holds the constructors and the shader.
+// Stand-in for the property side of Unity's Material (colour, main texture, named floats, colours and
+// textures). Values are kept by property name; nothing is drawn. The core file holds the constructors and the
+// shader.
 using System;
 using System.Collections.Generic;
 
@@ -11,8 +11,6 @@ namespace UnityEngine
         Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
         Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-        Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
-        int m_RenderQueue = -1;
 
         /// <summary>"_Color"; white until set, as the standard shaders start.</summary>
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
@@ -34,8 +32,6 @@ namespace UnityEngine
             m_Floats = new Dictionary<string, float>(mat.m_Floats);
             m_Colors = new Dictionary<string, Color>(mat.m_Colors);
             m_Textures = new Dictionary<string, Texture>(mat.m_Textures);
-            m_Vectors = new Dictionary<string, Vector4>(mat.m_Vectors);
-            m_RenderQueue = mat.m_RenderQueue;
         }
 
         /// <summary>new Material(source): the same shader and property values.</summary>
@@ -47,13 +43,5 @@ namespace UnityEngine
 
         /// <summary>Instantiate(material) gives a material with its own property values.</summary>
         internal override Object CloneAsset() => new Material(this);
-    }
-
-    public partial class Sprite
-    {
-        float m_PixelsPerUnit = 100f;
-
-        /// <summary>Pixels per world unit: 100 unless the sprite was made with another value.</summary>
-        public float pixelsPerUnit => m_PixelsPerUnit;
     }
 }

@@ -26,16 +26,15 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>Makes the RectTransform the sprite's pixel size (anchors collapsed to anchorMin), as Unity does:
-        /// sprite pixels per canvas unit are the sprite's pixelsPerUnit over the canvas's reference (100).</summary>
+        /// <summary>Makes the RectTransform the sprite's pixel size (anchors collapsed to anchorMin), as Unity does
+        /// for a sprite of 100 pixels per unit on a canvas of that reference.</summary>
         public override void SetNativeSize()
         {
             var s = sprite;
             if (s == null) return;
-            float pixelsPerUnit = s.pixelsPerUnit / 100f;
             var rt = rectTransform;
             rt.anchorMax = rt.anchorMin;
-            rt.sizeDelta = new Vector2(s.rect.width / pixelsPerUnit, s.rect.height / pixelsPerUnit);
+            rt.sizeDelta = new Vector2(s.rect.width, s.rect.height);
             SetAllDirty();
         }
     }
