@@ -6,18 +6,13 @@ using jalvoLia;
 
 public static class VibrateAndroid
 {
-    /// <summary>Vibration length in milliseconds for each kind of feedback.</summary>
+    /// <summary>Vibration length in milliseconds for each kind of feedback the game asks for (light: 20).</summary>
     static long Milliseconds(VibrateTypes type)
     {
         switch (type)
         {
-            case VibrateTypes.Selection: return 10;
-            case VibrateTypes.LightImpact: return 20;
-            case VibrateTypes.Success: return 30;
             case VibrateTypes.MediumImpact: return 40;
-            case VibrateTypes.Warning: return 50;
             case VibrateTypes.HeavyImpact: return 80;
-            case VibrateTypes.Failure: return 100;
             default: return 20;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Component, Behaviour and MonoBehaviour: the script messages, coroutines and Invoke.
+// Stand-in for Unity's Component, Behaviour and MonoBehaviour: the script messages and coroutines.
 using System;
 using System.Collections;
 
@@ -85,14 +85,13 @@ namespace UnityEngine
                 m_OnEnableCalled = false;
                 Engine.Call(this, "OnDisable");
             }
-            if (gameObject == null || !gameObject.activeInHierarchy) Engine.StopCoroutines(this, null);
+            if (gameObject == null || !gameObject.activeInHierarchy) Engine.StopCoroutines(this);
         }
         internal void OnDestroyed()
         {
             if (m_OnEnableCalled) { m_OnEnableCalled = false; Engine.Call(this, "OnDisable"); }
             if (m_Awoken) Engine.Call(this, "OnDestroy");
-            Engine.StopCoroutines(this, null);
-            Engine.CancelInvokes(this, null);
+            Engine.StopCoroutines(this);
         }
         /// <summary>Whether Update and the other per-frame messages reach this script now.</summary>
         internal bool IsRunning => !IsDestroyed && m_OnEnableCalled && enabled && gameObject.activeInHierarchy;
@@ -106,19 +105,7 @@ namespace UnityEngine
 
     // ---- yield instructions ----
     public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_Seconds;
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
+    public sealed class WaitForSeconds : YieldInstruction { }
     public partial class AsyncOperation : YieldInstruction
     {
         bool m_Done;
@@ -136,8 +123,6 @@ namespace UnityEngine
         internal readonly IEnumerator Routine;
         internal bool Done;
         internal object Waiting;
-        internal float ResumeAt;
-        internal int Phase; // 0 after Update, 1 fixed step, 2 end of frame
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { Owner = owner; Routine = routine; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop: runs the script messages, coroutines, Invoke and destruction in Unity's
+// Stand-in for Unity's player loop: runs the script messages, coroutines and destruction in Unity's
 // order, frame by frame, for a host program (start/) or a test. Not part of Unity's API.
 using System;
 using System.Collections;
@@ -13,11 +13,8 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> s_StartQueue = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float at)> s_Destroys = new List<(Object, float)>();
-        static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
         static bool s_QuitSent;
-
-        class InvokeEntry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
 
         /// <summary>Set by Application.Quit; the frame that sees it sends OnApplicationQuit and the loop ends.</summary>
         public static bool IsQuitting { get; internal set; }
@@ -43,15 +40,12 @@ namespace UnityEngine
                 Time.BeginFixed();
                 Broadcast("FixedUpdate");
                 Physics.Simulate(Time.fixedDeltaTime);
-                StepCoroutines(1);
                 Time.EndFixed();
             }
             RunStarts();
             Broadcast("Update");
-            StepCoroutines(0);
-            RunInvokes();
+            StepCoroutines();
             Broadcast("LateUpdate");
-            StepCoroutines(2);
             RunDestroys();
             Broadcast("OnGUI");
             Input.EndFrame();
@@ -79,7 +73,7 @@ namespace UnityEngine
         public static void Reset()
         {
             GameObject.ClearScene();
-            s_StartQueue.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
+            s_StartQueue.Clear(); s_Coroutines.Clear(); s_Destroys.Clear();
             IsQuitting = false; s_QuitSent = false; ExceptionCount = 0;
             Time.ResetClock();
             Input.Reset();
@@ -152,16 +146,13 @@ namespace UnityEngine
             return co;
         }
 
-        static bool Ready(Coroutine co, int phase)
+        static bool Ready(Coroutine co)
         {
             switch (co.Waiting)
             {
-                case null: return co.Phase == phase;
-                case WaitForSeconds _: return phase == 0 && Time.time >= co.ResumeAt - 1e-5f;
-                case CustomYieldInstruction c: return phase == 0 && !c.keepWaiting;
-                case AsyncOperation op: return phase == 0 && op.isDone;
-                case Coroutine child: return phase == 0 && child.Done;
-                default: return phase == 0;
+                case AsyncOperation op: return op.isDone;
+                case Coroutine child: return child.Done;
+                default: return true;
             }
         }
 
@@ -172,39 +163,24 @@ namespace UnityEngine
             catch (Exception e) { LogException(e, co.Owner); more = false; }
             if (!more) { co.Done = true; return; }
             var y = co.Routine.Current;
-            co.Phase = y is WaitForFixedUpdate ? 1 : y is WaitForEndOfFrame ? 2 : 0;
-            co.Waiting = y is WaitForFixedUpdate || y is WaitForEndOfFrame ? null : y;
-            if (y is WaitForSeconds w) co.ResumeAt = Time.time + w.m_Seconds;
-            if (y is IEnumerator nested && !(y is CustomYieldInstruction)) co.Waiting = StartCoroutine(co.Owner, nested);
+            co.Waiting = y is IEnumerator nested ? StartCoroutine(co.Owner, nested) : y;
         }
 
-        static void StepCoroutines(int phase)
+        static void StepCoroutines()
         {
             foreach (var co in s_Coroutines.ToArray())
             {
                 if (co.Done) continue;
                 if (co.Owner.IsDestroyed) { co.Done = true; continue; }
-                if (Ready(co, phase)) Advance(co);
+                if (Ready(co)) Advance(co);
             }
             s_Coroutines.RemoveAll(c => c.Done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, object which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var co in s_Coroutines)
-                if (co.Owner == (object)owner && (which == null || which == co || which == co.Routine)) co.Done = true;
-        }
-        internal static void CancelInvokes(MonoBehaviour owner, string method) =>
-            s_Invokes.RemoveAll(i => i.Owner == (object)owner && (method == null || i.Method == method));
-        static void RunInvokes()
-        {
-            foreach (var inv in s_Invokes.ToArray())
-            {
-                if (inv.Owner.IsDestroyed) { s_Invokes.Remove(inv); continue; }
-                if (Time.time + 1e-5f < inv.At || !inv.Owner.gameObject.activeInHierarchy) continue;
-                if (inv.Repeat > 0) inv.At += inv.Repeat; else s_Invokes.Remove(inv);
-                Call(inv.Owner, inv.Method);
-            }
+                if (co.Owner == (object)owner) co.Done = true;
         }
 
         // ---- destruction at the end of the frame ----

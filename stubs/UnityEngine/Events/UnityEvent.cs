@@ -25,8 +25,6 @@ namespace UnityEngine.Events
 
         /// <summary>Listeners added or removed while the event runs take effect from the next Invoke.</summary>
         internal Delegate[] Snapshot() => Calls.ToArray();
-
-        public override string ToString() => base.ToString() + " " + GetType().FullName;
     }
 
     [Serializable]

@@ -1,5 +1,5 @@
 // Stand-in for Unity's SpriteAtlas (UnityEngine.U2D): a set of sprites; GetSprite finds one by name. Unity
-// packs atlases in the editor; here an atlas is made from its sprites (a constructor taking them, or Add).
+// packs atlases in the editor; here an atlas is made from its sprites (a constructor taking them).
 using System;
 using System.Collections.Generic;
 
@@ -8,8 +8,6 @@ namespace UnityEngine.U2D
     public class SpriteAtlas : Object
     {
         [SerializeField] List<Sprite> m_PackedSprites = new List<Sprite>();
-
-        public SpriteAtlas() { }
 
         /// <summary>Stand-in only: an atlas holding these sprites (Unity builds atlases in the editor).</summary>
         public SpriteAtlas(IEnumerable<Sprite> sprites)
