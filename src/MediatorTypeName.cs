@@ -3,6 +3,6 @@
 /// </summary>
 public static class MediatorTypeName
 {
-    public const string BATTLE = "BATTLE";
-    public const string BACKGROUND = "BACKGROUND";
+    public const string BATTLE = Mediators.BATTLE;
+    public const string BACKGROUND = Mediators.BACKGROUND;
 }

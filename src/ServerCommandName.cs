@@ -3,6 +3,6 @@
 /// </summary>
 public static class ServerCommandName
 {
-    public const string SET_DIAMOND = "SET_DIAMOND";
-    public const string SET_HEART = "SET_HEART";
+    public const string SET_DIAMOND = Mediators.SET_DIAMOND;
+    public const string SET_HEART = Mediators.SET_HEART;
 }
