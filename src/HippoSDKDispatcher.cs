@@ -16,6 +16,13 @@ public class HippoSDKDispatcher : MonoBehaviour
     void Awake()
     {
         Debug.Log("欢迎使用HippoAdSDK");
+        // A dispatcher made again, when its scene loads again, goes away: the first one has
+        // started the service and subscribed already.
+        if (m_instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         // Instance stays null until this Awake has run, so code in other Awake methods may read
         // null.
         m_instance = this;

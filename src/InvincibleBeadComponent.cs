@@ -55,8 +55,8 @@ public class InvincibleBeadComponent : MonoBehaviour
         }
         
         // Arms a one-time notification that Update sends if the meter falls back to 0.85 without
-        // turning invincible.
-        if (_invincibleFill >= 0.9f)
+        // turning invincible; a meter that is invincible arms nothing.
+        if (_invincibleFill >= 0.9f && !_isInvincible)
         {
             _isTipsShow = true;
         }

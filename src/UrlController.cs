@@ -118,6 +118,7 @@ public class UrlController : MonoBehaviour
         {
             Debug.Log("[UrlController]request.responseCode = " + request.responseCode);
         }
+        request.Dispose();
     }
 
     IEnumerator GetUrl(System.Action<string> action)

@@ -35,13 +35,13 @@ namespace jalvoLia
         public override void OnClose(string id)
         {
             base.OnClose(id);
-            // The completion callback runs directly here, while the timestamp update is queued for
-            // the main thread.
+            // The completion callback and the timestamp update are queued for the main thread, as
+            // this callback may arrive on another thread.
             if(_onComplete != null)
             {
-                _onComplete(true);
                 UnityMainThreadDispatcher.Instance().Enqueue(() =>
                 {
+                    _onComplete(true);
                     GameGlobalData.UpdateADSTimestamp(false);
                 });
             }

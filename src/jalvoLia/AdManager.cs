@@ -103,18 +103,20 @@ namespace jalvoLia
             {
                 case TYPE_HIPPO_ANDROID:
                     _advertisement = new HippoSdkAndroid();
-                    // Init runs before SetDebug here, so any debug log inside Init uses the new
-                    // instance's default flag.
-                    _advertisement.Init(_adArgs);
                     _advertisement.SetDebug(isDebug);
+                    _advertisement.Init(_adArgs);
                     break;
                 case TYPE_HIPPO_ANDROID_SIMPLETON:
                     _advertisement = new HippoSdkAndroidSimpleton();
                     _advertisement.SetDebug(isDebug);
                     _advertisement.Init(_adArgs);
                     break;
-                // iOS and unknown types leave _advertisement as it was.
+                // iOS has no backend of its own here and gets the default one, which only logs.
+                // Unknown types leave _advertisement as it was.
                 case TYPE_HIPPO_IOS:
+                    _advertisement = new AdBase();
+                    _advertisement.SetDebug(isDebug);
+                    _advertisement.Init(_adArgs);
                     break;
                 case TYPE_HIPPO_ANDROID_IOS_CN:
                     _advertisement = new HippoSdkCN();

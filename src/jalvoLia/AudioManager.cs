@@ -259,11 +259,11 @@ namespace jalvoLia
                 }
             }
 
-            // When every music source is busy, a new one is made but not added to _audioBgmList.
-            // SetAllVolume and StopAllAudio miss it, and it does not loop.
+            // When every music source is busy, the first one is taken, so a new track replaces the
+            // one playing there.
             if (audioSource == null)
             {
-                audioSource = SpawnAudioSource();
+                audioSource = _audioBgmList[0];
             }
             audioSource.volume = _volumeBgm;
             return audioSource;
@@ -358,11 +358,17 @@ namespace jalvoLia
                 // Acts only when the name already has a pooled source from PlaySpeciSound.
                 if (_speciAudioPool.TryGetValue(name,out source))
                 {
-                    GameObject go =    UnityEngine.GameObject.Instantiate(source.gameObject);
+                    // A new object holds one source with the pooled source's volume and pitch and
+                    // the clip of that name.
+                    GameObject go = new GameObject(name);
                     // The copy is destroyed delay + 2 seconds after it is created, which ends its
                     // sound at that time.
                     UnityEngine.GameObject.Destroy(go,delay+2);
-                    source = go.GetComponent<AudioSource>();
+                    AudioSource copy = go.AddComponent<AudioSource>();
+                    copy.clip = GetAudioClip(name);
+                    copy.volume = source.volume;
+                    copy.pitch = source.pitch;
+                    source = copy;
                     // Multiplies the copied pitch. A source at pitch 1.2 played with 1.5 runs at
                     // 1.8.
                     source.pitch *= pitch;

@@ -92,6 +92,8 @@ namespace jalvoLia
         public override void OnShow(System.Action callback = null)
         {
             base.OnShow();
+            if (callback != null)
+                callback();
         }
 
         /// <summary>

@@ -177,7 +177,6 @@ namespace jalvoLia
         {
             mainColor = col;
             GetComponentInChildren<MeshRenderer>().material.color = col;
-            GetComponentInChildren<MeshRenderer>().material.color = Color.red;
         }
 
         public Color GetMainColor()

@@ -173,9 +173,9 @@ namespace jalvoLia
             // 如果计算结果为小于 1 的小数，则降一级单位
             float coefficient = Mathf.Pow(10, index);
             newValue = Mathf.Round(newValue * coefficient) / coefficient;
-            // 1K - 999 gives 0.001K, which becomes 1 at unit 0. At unit 0 a result below 1 would
-            // make index -3 and the lookup throw.
-            if (newValue < 1)
+            // 1K - 999 gives 0.001K, which becomes 1 at unit 0. At unit 0 there is no lower unit,
+            // so a result below 1 stays there.
+            if (newValue < 1 && index > 0)
             {
                 result.Value = newValue * 1000 * sign;
                 index -= 3;
@@ -324,8 +324,8 @@ namespace jalvoLia
         public static void RollNumber(float oldValue, float newValue, float duration, DOSetter<float> callback)
         {
             Sequence mSequenceEquence = DOTween.Sequence();
-            // With autokill off, each call leaves a finished sequence alive in DOTween.
-            mSequenceEquence.SetAutoKill(false);
+            // With autokill on, DOTween frees the sequence once it has finished.
+            mSequenceEquence.SetAutoKill(true);
 
             mSequenceEquence.Append(DOTween.To(callback, oldValue, newValue, duration));
         }

@@ -38,7 +38,7 @@ namespace jalvoLia
 			HippoSDKBase.HippoSDKInitListenerProxy proxy = new HippoSDKBase.HippoSDKInitListenerProxy ();
 			proxy.initSucess = HippoSDKInitSucess;
 			proxy.initError = new HippoSDKBase.HippoSDKInitError(HippoSDKInitError);
-			HippoSDKAndroid.init();
+			HippoSDKAndroid.init(proxy);
 			//设置回调
 			HippoSDKBase.onAdload = new HippoSDKBase.HippoAdLoaded(OnLoaded);
 			HippoSDKBase.onReward = new HippoSDKBase.HippoRewarded(OnRewarded);

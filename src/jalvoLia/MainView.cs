@@ -83,13 +83,6 @@ public class MainView : jalvoLia.UIView
         if (_sequenceIn == null)
         {
             _sequenceIn = DOTween.Sequence();
-            // The callback is captured only on first build; later calls with a different callback
-            // still invoke the first one.
-            _sequenceIn.onComplete = () =>
-            {
-                if (callback != null)
-                    callback();
-            };
             _sequenceIn.SetAutoKill(false);
             _sequenceIn.Play();
         }
@@ -97,6 +90,12 @@ public class MainView : jalvoLia.UIView
         {
             _sequenceIn.Restart();
         }
+        // Each show sets its own callback, so a later show with another callback invokes that one.
+        _sequenceIn.onComplete = () =>
+        {
+            if (callback != null)
+                callback();
+        };
 
         ani.Play(ANIM_IN, 0, 0);
     }
@@ -108,11 +107,6 @@ public class MainView : jalvoLia.UIView
         if (_sequenceOut == null)
         {
             _sequenceOut = DOTween.Sequence();
-            _sequenceOut.onComplete = () =>
-            {
-                if (callback != null)
-                    callback();
-            };
             _sequenceOut.SetAutoKill(false);
             _sequenceOut.Play();
         }
@@ -120,6 +114,11 @@ public class MainView : jalvoLia.UIView
         {
             _sequenceOut.Restart();
         }
+        _sequenceOut.onComplete = () =>
+        {
+            if (callback != null)
+                callback();
+        };
 
         ani.Play(ANIM_OUT, 0, 0);
         // The base hide is deferred 0.3 s so the out animation can play before the view is hidden.

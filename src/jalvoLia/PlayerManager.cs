@@ -85,8 +85,9 @@ namespace jalvoLia
 
         public void LeaderSetVip()
         {
-            // The cache entry is kept while the object is only queued for Destroy, so the
-            // following Spawn returns the instance being destroyed.
+            // The cache entry is removed, as in ChangeBall, because the object is only queued for
+            // Destroy and Spawn would otherwise return the instance being destroyed.
+            _Dic.Remove(_ballResPath);
             UnityEngine.Object.Destroy(_leader.gameObject);
             LeaderSpawn();
         }

@@ -168,9 +168,9 @@ namespace jalvoLia
             // never applied; a typed "1" stores CurLevel 0.
             GameGlobalData.GameSettingPrefas.CurLevel = int.Parse(View.inputLevelParams[0].text) - 1;
             PlayerPrefs.SetInt("CurLevel", GameGlobalData.GameSettingPrefas.CurLevel);
-            int gold = int.Parse(View.inputGoldParams[0].text);
-            // Coins go through CoinManager rather than GameGlobalData.LongCoin directly, and a
-            // value above int range fails to parse.
+            long gold = long.Parse(View.inputGoldParams[0].text);
+            // Coins go through CoinManager rather than GameGlobalData.LongCoin directly; the field
+            // shows the long balance, so it is read back as a long.
             CoinManager.Instance.SetCoin(gold);
             int code = int.Parse(View.inputCodeParams[0].text);
             // Assigning this property also saves it to PlayerPrefs and reinitialises the camera.

@@ -72,9 +72,8 @@ namespace jalvoLia
                     Sequence seq = DOTween.Sequence();
                     seq.Insert(0f, rect.DOAnchorPosY(rect.anchoredPosition.y + 100f, 0.5f));
                     seq.Insert(0f, text.DOFade(0, 0.5f));
-                    // With auto-kill off the sequence is never freed after completing, so each tip
-                    // leaves a finished sequence behind.
-                    seq.SetAutoKill(false);
+                    // With auto-kill on the sequence is freed once it has completed.
+                    seq.SetAutoKill(true);
                     seq.OnComplete(()=>
                     {
                         text.gameObject.SetActive(false);
@@ -107,7 +106,7 @@ namespace jalvoLia
                 Sequence seq = DOTween.Sequence();
                 seq.Append(View.tranImgs[index].DOAnchorPosX(0, 0.5f).SetEase(Ease.OutBack));
                 seq.Append(View.tranImgs[index].DOAnchorPosX(1000, 0.5f).SetDelay(1f));
-                seq.SetAutoKill(false);
+                seq.SetAutoKill(true);
                 seq.OnComplete(() =>
                 {
                     _isPlayingImg = false;

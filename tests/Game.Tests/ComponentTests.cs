@@ -418,6 +418,7 @@ public class ComponentTests
         Assert.Equal("-4.7K", GameUtils.UnitSub(u300, k5).ToString());
         Assert.Equal("1", GameUtils.UnitSub(new Unit { Value = 1, Number = 3, Name = "K" }, new Unit { Value = 999, Number = 0, Name = "" }).ToString());
         Assert.Equal(0, GameUtils.UnitSub(k5, k5).Value);
+        Assert.Equal("0", GameUtils.UnitSub(new Unit { Value = 1.3f, Number = 0, Name = "" }, new Unit { Value = 1, Number = 0, Name = "" }).ToString());
         Assert.Equal(1, GameUtils.Compare(k5, u300));
 
         Assert.Equal("12:34", GameUtils.ParseMillisecond(12345));

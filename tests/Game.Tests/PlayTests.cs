@@ -269,6 +269,7 @@ public sealed class PlayRuleTests : IDisposable
     [Fact]
     public void TheFireMeterFillsAfterMoreThanFiveSmashesTurnsInvincibleWhenFullAndDrains()
     {
+        using var nearMiss = new SdkTests.Listener("TIP_ZHICHAYIDIAN");
         var meter = new GameObject("MainGameObjParent").AddComponent<InvincibleBeadComponent>();
         for (int i = 0; i < 5; i++) meter.OnSmashPiles();
         Assert.Equal(0f, meter.GetInvincibleFill());
@@ -294,10 +295,77 @@ public sealed class PlayRuleTests : IDisposable
         meter.OnSmashPiles();
         Engine.Run(0.2f); // not full, it drains at 0.3 a second
         Assert.Equal(0.04f, meter.GetInvincibleFill(), 2);
+        Assert.Empty(nearMiss.Got); // the meter that turned invincible was no near miss
 
         meter.SetContinue();
         Assert.Equal(1f, meter.GetInvincibleFill());
         Assert.True(meter.IsInvincible());
+    }
+
+    [Fact]
+    public void TextAndImageTipsFloatOrSlideAwayAndLeaveNoTweenBehind()
+    {
+        var root = new GameObject("root_animtip");
+        Transform Child(string name) { var go = new GameObject(name); go.transform.SetParent(root.transform, false); return go.transform; }
+        var view = new TipView
+        {
+            tranAnimTip = root.transform,
+            txtAnimTip = Child("txt_content").gameObject.AddComponent<Text>(),
+            tranImgs = Enumerable.Range(0, 3).Select(i => Child("img_tip_" + i).gameObject.AddComponent<Image>().rectTransform).ToArray(),
+        };
+        view.txtAnimTip.gameObject.SetActive(false);
+        ApplicationFacade.Instance.RegisterMediator(new TipViewMediator("TIP", view));
+        try
+        {
+            var tweens = (System.Collections.IList)typeof(DG.Tweening.DOTween).GetField("s_Active", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            ApplicationFacade.Instance.SendNotification("TIP_TEXT", "+2");
+            ApplicationFacade.Instance.SendNotification("TIP_SUOXIANGPIMI");
+            Engine.Run(0.25f);
+            var tip = root.GetComponentsInChildren<Text>().Single(t => t != view.txtAnimTip);
+            Assert.Equal("+2", tip.text);
+            Assert.InRange(((RectTransform)tip.transform).anchoredPosition.y, -600f, -530f);
+            Assert.True(view.tranImgs[2].gameObject.activeSelf);
+            Engine.Run(2f);
+            Assert.False(tip.gameObject.activeSelf);
+            Assert.False(view.tranImgs[2].gameObject.activeSelf);
+            Assert.Empty(tweens);
+        }
+        finally
+        {
+            ApplicationFacade.Instance.RemoveMediator("TIP");
+        }
+    }
+
+    [Fact]
+    public void TheBallTakesTheColourItIsGiven()
+    {
+        var tower = new Tower(0, 1);
+        var colour = new Color(0.2f, 0.4f, 0.9f, 1f);
+        tower.Bead.SetMainColor(colour);
+        Assert.Equal(colour, tower.Bead.GetMainColor());
+        Assert.Equal(colour, tower.Bead.GetComponentInChildren<MeshRenderer>().material.color);
+    }
+
+    [Fact]
+    public void NewMusicReplacesTheTrackPlayingAndAPitchedSoundPlaysItsOwnClip()
+    {
+        GameGlobalData.GameSettingPrefas.IsMusic = true;
+        var audio = (AudioManager)Activator.CreateInstance(typeof(AudioManager), true);
+        audio.Init("brick", "pass", "jump");
+        var obj = (GameObject)typeof(AudioManager).GetField("_obj", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(audio);
+        audio.PlayBgm("brick");
+        audio.PlayBgm("pass");
+        var music = Assert.Single(obj.GetComponents<AudioSource>(), a => a.isPlaying);
+        Assert.Equal(("pass", true), (music.clip.name, music.loop));
+
+        audio.PlaySpeciSound("jump", 1.2f, 1f);
+        audio.PlayPitch("jump", 1.5f);
+        var pitched = GameObject.Find("jump").GetComponent<AudioSource>();
+        Assert.Equal("jump", pitched.clip.name);
+        Assert.Equal(1.8f, pitched.pitch, 3);
+        Assert.True(pitched.isPlaying);
+        Engine.Run(2.1f);
+        Assert.Null(GameObject.Find("jump"));
     }
 
     [Fact]

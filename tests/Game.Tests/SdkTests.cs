@@ -167,6 +167,7 @@ public class SdkTests : IDisposable
         const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
         typeof(AdManager).GetField("_AdAction", own).SetValue(ads, new Dictionary<string, AdAction>());
         typeof(AdManager).GetField("_adArgs", own).SetValue(ads, null);
+        typeof(AdManager).GetField("_advertisement", own).SetValue(ads, null);
         ads.isTest = false;
         ads.isDebug = false;
         ads.InitSdk("YOUR_AD_APP_ID", "YOUR_AD_APP_KEY", "releaseAndoird", "YOUR_ANALYTICS_APP_KEY");
@@ -235,6 +236,26 @@ public class SdkTests : IDisposable
         Assert.True(AndroidDevice.IsAdLoaded(Inter));
         Assert.InRange(GameGlobalData.ADSTimestamp, before + 180000, after + 180000);
         Assert.False(GameGlobalData.CanShowADSScreen());
+
+        // a close that the service reports on another thread completes on the main thread
+        var actions = (Dictionary<string, AdAction>)typeof(AdManager).GetField("_AdAction", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads);
+        int? thread = null;
+        actions[Inter].onComplete = r => thread = Environment.CurrentManagedThreadId;
+        Task.Run(() => actions[Inter].OnClose(Inter)).Wait();
+        Assert.Null(thread);
+        Frames(1);
+        Assert.Equal(Environment.CurrentManagedThreadId, thread);
+    }
+
+    [Fact]
+    public void TheIosTypeGetsTheDefaultBackendWhichLoadsAndShowsNothing()
+    {
+        var ads = Ads(AdManager.TYPE_HIPPO_IOS);
+        bool? result = null;
+        ads.ShowVideo(Video, "retry", r => result = r);
+        Frames(3);
+        Assert.False(ads.IsLoad(Video, "home"));
+        Assert.Null(result);
     }
 
     [Fact]
@@ -286,6 +307,33 @@ public class SdkTests : IDisposable
         Assert.Equal(count, PlayerPrefs.GetInt("ShowVideoTimes"));
         if (coolDown < 0) Assert.Equal(0, GameGlobalData.ADSTimestamp);
         else Assert.InRange(GameGlobalData.ADSTimestamp, before + coolDown, after + coolDown);
+    }
+
+    [Fact]
+    public void AHippoDispatcherMadeAgainLeavesOneRewardPerVideo()
+    {
+        HippoSDKBase.onReward = null; // as a backend set up by another test left it
+        int rewards = 0;
+        HippoSDKDispatcher.rewardedCallback = () => rewards++;
+        try
+        {
+            var first = new GameObject("HippoSDKDispatcher").AddComponent<HippoSDKDispatcher>();
+            new GameObject("HippoSDKDispatcher").AddComponent<HippoSDKDispatcher>(); // its scene loaded again
+            Frames(2);
+            Assert.Same(first, HippoSDKDispatcher.Instance);
+            HippoSDKAndroid.showVideoAd(first.hippoRewardVideoIds[0]);
+            Assert.True(FramesUntil(() => rewards > 0));
+            Frames(3);
+            Assert.Equal(1, rewards);
+        }
+        finally
+        {
+            HippoSDKDispatcher.rewardedCallback = null;
+            HippoSDKBase.onAdload = null;
+            HippoSDKBase.onReward = null;
+            HippoSDKBase.onError = null;
+            HippoSDKBase.onClosed = null;
+        }
     }
 
     // ---- remote config ----
@@ -372,7 +420,7 @@ public class SdkTests : IDisposable
     // ---- Android callbacks ----
 
     /// <summary>A mediator on the game's facade that records the notifications it lists.</summary>
-    sealed class Listener : Mediator, IDisposable
+    public sealed class Listener : Mediator, IDisposable
     {
         readonly string[] _names;
         public readonly List<(string Name, object Body)> Got = new List<(string, object)>();
