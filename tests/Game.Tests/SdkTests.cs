@@ -241,7 +241,9 @@ public class SdkTests : IDisposable
         var actions = (Dictionary<string, AdAction>)typeof(AdManager).GetField("_AdAction", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads);
         int? thread = null;
         actions[Inter].onComplete = r => thread = Environment.CurrentManagedThreadId;
-        Task.Run(() => actions[Inter].OnClose(Inter)).Wait();
+        var service = new Thread(() => actions[Inter].OnClose(Inter));
+        service.Start();
+        service.Join();
         Assert.Null(thread);
         Frames(1);
         Assert.Equal(Environment.CurrentManagedThreadId, thread);
