@@ -282,8 +282,8 @@ namespace jalvoLia
                 int r = first;
                 for (int i = 0; i < 10; i++)
                 {
-                    if (r != first && r != first + 1 &&
-                        r != first - 1)
+                    if (r != first && r != (first + 1) % count &&
+                        r != (first + count - 1) % count)
                         break;
                     r = Random.Range(0, count);
                 }

@@ -389,6 +389,7 @@ public sealed class PlayRuleTests : IDisposable
                 var upper = Roll(parts, 100, 0.2f);
                 var gaps = Enumerable.Range(0, parts).Where(p => upper[p] == 0).ToList();
                 Assert.Equal(2, gaps.Count); // upper half: a second gap on the ring itself
+                Assert.NotEqual(1, Math.Min(gaps[1] - gaps[0], parts - gaps[1] + gaps[0])); // not next to the first, the last part touching the first
             }
     }
 
