@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using PureMVC.Interfaces;
 using UnityEngine;
 
 namespace jalvoLia
@@ -85,10 +84,10 @@ namespace jalvoLia
 
         void Update()
         {
-            ((INotifier)ApplicationFacade.Instance).SendNotification("BATTLE_XULI", (object)MInvincible.GetInvincibleFill());
-            ((INotifier)ApplicationFacade.Instance).SendNotification("BATTLE_XULI_COLOR", (object)(MInvincible.IsInvincible() ? Color.red : Color.white));
-            ((INotifier)ApplicationFacade.Instance).SendNotification("BATTLE_VIEW_XULI_WARNING",
-                             (object)(MInvincible.IsInvincible() && MInvincible.GetInvincibleFill() < 0.2f ? (true) : (false)));
+            ApplicationFacade.Instance.SendNotification("BATTLE_XULI", MInvincible.GetInvincibleFill());
+            ApplicationFacade.Instance.SendNotification("BATTLE_XULI_COLOR", MInvincible.IsInvincible() ? Color.red : Color.white);
+            ApplicationFacade.Instance.SendNotification("BATTLE_VIEW_XULI_WARNING",
+                             MInvincible.IsInvincible() && MInvincible.GetInvincibleFill() < 0.2f);
             // Drops the ball out of invincible mode once the component's timer has ended.
             if (MBeadBallByJalvoLia != null && !MInvincible.IsInvincible() && MBeadBallByJalvoLia.IsInvincibleMode)
             {
@@ -279,7 +278,7 @@ namespace jalvoLia
                     Singleton<CoinManager>.Instance.AddCoin(_curLevelCoin);
                 }
 
-                Timer.Register(1.0f, () => { ((INotifier)ApplicationFacade.Instance).SendNotification("GAME_PASS"); });
+                Timer.Register(1.0f, () => { ApplicationFacade.Instance.SendNotification("GAME_PASS"); });
                 Singleton<AudioManager>.Instance.PlaySpeciSound(ResPath.Pass);
             }
         }

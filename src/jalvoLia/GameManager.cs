@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using PureMVC.Interfaces;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -64,7 +63,7 @@ namespace jalvoLia
                 adManager.InitSdk("YOUR_AD_APP_ID", "YOUR_AD_APP_KEY", "releaseAndoird", "YOUR_ANALYTICS_APP_KEY");
                 adManager.InitInterstitial<AdInterAction>(new[] {"YOUR_INTERSTITIAL_AD_UNIT_ID"});
                 adManager.InitVideo<AdVideoAction>(new[] {"YOUR_VIDEO_AD_UNIT_ID"});
-                adManager.CreateSDK(3);
+                adManager.CreateSDK(AdManager.TYPE_HIPPO_ANDROID_IOS_CN);
                 adManager.LoadInterstitial("YOUR_INTERSTITIAL_AD_UNIT_ID");
                 adManager.LoadVideo("YOUR_VIDEO_AD_UNIT_ID");
             }
@@ -97,7 +96,7 @@ namespace jalvoLia
         private void Start()
         {
             Singleton<UIViewManager>.Instance.ShowView("TIP_VIEW");
-            ((INotifier)ApplicationFacade.Instance).SendNotification("GAME_MAIN");
+            ApplicationFacade.Instance.SendNotification("GAME_MAIN");
 
             // Turns audio off after Awake has initialised the AudioManager.
             if (!GameGlobalData.GameSettingPrefas.IsMusic)

@@ -90,8 +90,8 @@ namespace jalvoLia
             // give the exponent 10, which groups down to 9, or "B".
             if (temp.Contains("E"))
             {
-                int length = int.Parse(value.ToString().Substring(value.ToString().Length - 2, 2));
-                key = (length / 3) * 3;
+                int exponent = int.Parse(value.ToString().Substring(value.ToString().Length - 2, 2));
+                key = (exponent / 3) * 3;
             }
             else
             {
@@ -102,18 +102,17 @@ namespace jalvoLia
             }
             // Exponents of 30 or more, or exponent text that is not two digits, give a key missing
             // from _numberDic, and the lookup throws.
-            string last = _numberDic[key]; // 获取实际单位
+            string unit = _numberDic[key]; // 获取实际单位
             float newValue = value / Mathf.Pow(10,key);
             bool isRound = newValue % 1 == 0;  // 是否是整数，如果是则不用保留一位小数
             if (isRound)
             {
-                temp = newValue + last;
+                temp = newValue + unit;
             }
             else
             {
                 // Truncates to one decimal instead of rounding, so 1.99 shows as 1.9.
-                string resultValue = (Mathf.Floor(newValue * 10) / 10).ToString("F1") + last;
-                temp = resultValue;
+                temp = (Mathf.Floor(newValue * 10) / 10).ToString("F1") + unit;
             }
             return temp;
         }
@@ -261,16 +260,14 @@ namespace jalvoLia
         {
             // Jumps the element by the offset, then tweens it back to where it was, so the call
             // must come while it sits at its resting position.
-            Vector2 temp = tran.anchoredPosition;
+            Vector2 origin = tran.anchoredPosition;
             tran.anchoredPosition += new Vector2(x, y);
-            Tweener mTweener = tran.DOAnchorPos(temp, time).SetDelay(delay).SetEase(Ease.OutBack).SetAutoKill(true);
-            return mTweener;
+            return tran.DOAnchorPos(origin, time).SetDelay(delay).SetEase(Ease.OutBack).SetAutoKill(true);
         }
 
         public static Tweener SetDOAnchorPosOut(RectTransform tran, float x, float y, float time, float delay)
         {
-            Tweener mTweener = tran.DOAnchorPos(new Vector2(x, y), time).SetDelay(delay).SetEase(Ease.OutBack).SetAutoKill(true);
-            return mTweener;
+            return tran.DOAnchorPos(new Vector2(x, y), time).SetDelay(delay).SetEase(Ease.OutBack).SetAutoKill(true);
         }
 
         public static string ParseMillisecond(int millisecond)
@@ -294,7 +291,7 @@ namespace jalvoLia
             return result;
         }
 
-        public static string ParseSecondToMMSS(int scenond)
+        public static string ParseSecondToHHMM(int scenond)
         {
             int hour = scenond / 3600;
             // Shows hours:minutes only; seconds are dropped. 3725 gives "01:02".
@@ -323,11 +320,11 @@ namespace jalvoLia
         /// </summary>
         public static void RollNumber(float oldValue, float newValue, float duration, DOSetter<float> callback)
         {
-            Sequence mSequenceEquence = DOTween.Sequence();
+            Sequence sequence = DOTween.Sequence();
             // With autokill on, DOTween frees the sequence once it has finished.
-            mSequenceEquence.SetAutoKill(true);
+            sequence.SetAutoKill(true);
 
-            mSequenceEquence.Append(DOTween.To(callback, oldValue, newValue, duration));
+            sequence.Append(DOTween.To(callback, oldValue, newValue, duration));
         }
 
         public static void DebugLogArr(int[] arr, string separator = " | ")
@@ -379,13 +376,11 @@ namespace jalvoLia
         }
 
         /// <summary>
-        /// 获取时间间隔，如时间差为负值，则说明已经过了unixDate时间
+        /// 获取时间间隔，如时间差为负值，则说明已经过了ticks时间
         /// </summary>
-        public static TimeSpan GetTimeSpan(long unixDate)
+        public static TimeSpan GetTimeSpan(long ticks)
         {
-            // Despite the parameter name, the value is read as DateTime ticks, not a Unix
-            // timestamp.
-            DateTime end = new DateTime(unixDate);
+            DateTime end = new DateTime(ticks);
             TimeSpan span = end - DateTime.Now;//时间差
             return span;
         }
@@ -393,9 +388,9 @@ namespace jalvoLia
         /// <summary>
         /// 小于1天时返回时和分，否则返回天和时
         /// </summary>
-        public static string GetTimeUnixDate(long unixDate)
+        public static string GetTimeUnixDate(long ticks)
         {
-            TimeSpan span = GetTimeSpan(unixDate);
+            TimeSpan span = GetTimeSpan(ticks);
             string timeStr = string.Empty;
             // Negative spans, meaning already expired, also take this branch and show negative
             // hours and minutes.

@@ -88,28 +88,27 @@ namespace jalvoLia
 		/// </summary>
 		void CreateBanner(string id, AdEventListen events)
 		{
-			AdEventListen temp = events;
 			_banner = new HippoBannerAd (id);
             _banner.CallBack_AdLoad = delegate
             {
                 if(_isDebug) UnityEngine.Debug.Log("banner CallBack_AdLoad");
-                temp.OnLoad(_curShowID);
+                events.OnLoad(_curShowID);
             };
             _banner.CallBack_AdShow = delegate
             {
                 if (_isDebug) UnityEngine.Debug.Log("banner CallBack_AdShow");
-                temp.OnShow(_curShowID);
+                events.OnShow(_curShowID);
 			};
             _banner.CallBack_AdClick = delegate
             {
                 if (_isDebug) UnityEngine.Debug.Log("banner CallBack_AdClick");
-                temp.OnClick(_curShowID);
+                events.OnClick(_curShowID);
             };
 			_banner.CallBack_AdError = delegate(int errorcode, string errormsg) {
                 if (_isDebug) UnityEngine.Debug.Log(string.Format("banner CallBack_AdError{0}, {1}", errorcode, errormsg));
                 // Error code and message are concatenated with no separator, e.g. 3 and "timeout"
                 // become "3timeout".
-                temp.OnError(_curShowID, errorcode+errormsg);
+                events.OnError(_curShowID, errorcode+errormsg);
 			};
 			// Callbacks are assigned before registCallBack so the SDK picks up the delegates set
 			// here.
@@ -120,27 +119,26 @@ namespace jalvoLia
 		/// </summary>
 		void CreateInterstitia(string id, AdEventListen events)
 		{
-			AdEventListen temp = events;
 			_interstitial = new HippoInterstitialAd (id);
 			_interstitial.CallBack_AdLoad = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("interstitial CallBack_AdLoad");
-                temp.OnLoad(_curShowID);
+                events.OnLoad(_curShowID);
 			};
 			_interstitial.CallBack_AdShow = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("interstitial CallBack_AdShow");
-                temp.OnShow(_curShowID);
+                events.OnShow(_curShowID);
             };
 			_interstitial.CallBack_AdClick = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("interstitial CallBack_AdClick");
-                temp.OnClick(_curShowID);
+                events.OnClick(_curShowID);
             };
 			_interstitial.CallBack_AdClose = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("interstitial CallBack_AdClose");
-                temp.OnClose(_curShowID);
+                events.OnClose(_curShowID);
             };
 			_interstitial.CallBack_AdError = delegate(int errorcode, string errormsg) {
                 if (_isDebug) UnityEngine.Debug.Log(string.Format("interstitial CallBack_AdError{0}, {1}", errorcode, errormsg));
-                temp.OnError(_curShowID, errorcode + errormsg);
+                events.OnError(_curShowID, errorcode + errormsg);
 			};
 			_interstitial.registCallBack ();
 		}
@@ -149,21 +147,20 @@ namespace jalvoLia
 		/// </summary>
 		void CreateVideo(string id, AdEventListen events)
 		{
-			AdEventListen temp = events;
 			// Unlike banner and interstitial, the video object comes from getInstance rather than
 			// a new constructor.
 			_video = HippoVideoAd.getInstance (id);
 			_video.CallBack_AdLoad = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("video CallBack_AdLoad");
-				temp.OnLoad(_curShowID);
+				events.OnLoad(_curShowID);
 			};
 		    _video.CallBack_AdShow = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("video CallBack_AdShow");
-                temp.OnShow(_curShowID);
+                events.OnShow(_curShowID);
             };
 			_video.CallBack_AdClick = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("video CallBack_AdClick");
-                temp.OnClick(_curShowID);
+                events.OnClick(_curShowID);
             };
 			_video.CallBack_AdClose = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("video CallBack_AdClose");
@@ -172,11 +169,11 @@ namespace jalvoLia
 			_video.CallBack_AdReward = delegate() {
                 if (_isDebug) UnityEngine.Debug.Log("video CallBack_AdReward");
                 // The SDK supplies no reward details, so an empty name and amount 0 are passed on.
-                temp.OnReward(_curShowID, string.Empty,0);
+                events.OnReward(_curShowID, string.Empty,0);
             };
 			_video.CallBack_AdError = delegate(int errorcode, string errormsg) {
                 if (_isDebug) UnityEngine.Debug.Log(string.Format("video CallBack_AdError{0}, {1}", errorcode, errormsg));
-                temp.OnError(_curShowID, errorcode + errormsg);
+                events.OnError(_curShowID, errorcode + errormsg);
 			};
 			_video.registCallBack ();
 		}

@@ -152,10 +152,10 @@ namespace jalvoLia
         private Vector3 CreateSector(int i, int len, int fullLen, int levelNum, int fill, Color c1, Color c2, Color cW)
         {
             Vector3 pos = Vector3.zero;
-            int num = _curModule.GetComponent<ModuleComponent>().m_numParts;
-            RandomObstacle(ref _maskList, num, fill, (float)i / fullLen);
+            int partCount = _curModule.GetComponent<ModuleComponent>().m_numParts;
+            RandomObstacle(ref _maskList, partCount, fill, (float)i / fullLen);
             // 0 picks a 60% chance per ring; 1 masks every ring; 2 masks every other ring.
-            int randVarInt = Random.Range(0, 3);
+            int maskStep = Random.Range(0, 3);
             for (int j = 0; j < len; j++)
             {
                 // Lerps from c1 at the top ring to c2 at the bottom; fullLen of 1 would divide by
@@ -170,14 +170,14 @@ namespace jalvoLia
                 PagodaControl.FiguresListAdd(i, moduleComponent);
 
                 moduleComponent.gameObject.name = moduleComponent.gameObject.name + i;
-                if (randVarInt == 0)
+                if (maskStep == 0)
                 {
                     if (Random.Range(0, 100) < 60)
                         moduleComponent.SetMoudleMask(_maskList, curCol, cW);
                     else
                         moduleComponent.SetMainColors(curCol, cW);
                 }
-                else if (j % randVarInt == 0)
+                else if (j % maskStep == 0)
                 {
                     moduleComponent.SetMoudleMask(_maskList, curCol, cW);
                 }
@@ -299,10 +299,10 @@ namespace jalvoLia
             var oldRandom = Random.seed;
             Random.seed = level;
             var angle = (float)i / count;
-            var f3 = Random.Range(0f, 10);
-            var f = angle * Mathf.PI;
-            f = Random.Range(0f, Mathf.PI) + f * 1f * f3;
-            var sin = Mathf.Sin(f);
+            var frequency = Random.Range(0f, 10);
+            var phase = angle * Mathf.PI;
+            phase = Random.Range(0f, Mathf.PI) + phase * frequency;
+            var sin = Mathf.Sin(phase);
             Random.seed = oldRandom;
             // The sine result stays within plus or minus 1, so the scale stays between 0.98 and
             // 1.02.

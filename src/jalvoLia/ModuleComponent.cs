@@ -77,18 +77,18 @@ namespace jalvoLia
             combineMesh.name = "new ModuleComponent";
             combineMesh.CombineMeshes(combine);
 
-            GameObject newModuleComponent = new GameObject("new ModuleComponent");
-            newModuleComponent.transform.SetParent(parentModuleComponent.transform);
+            GameObject shadow = new GameObject("new ModuleComponent");
+            shadow.transform.SetParent(parentModuleComponent.transform);
             // The combined mesh is flattened to 0.001 in Y and set just below the parent ring, so
             // it works as a shadow.
-            newModuleComponent.transform.localPosition = new Vector3(0f, -0.0018f, 0f);
-            newModuleComponent.transform.localRotation = Quaternion.identity;
-            newModuleComponent.transform.localScale = new Vector3(1f, 0.001f, 1f);
+            shadow.transform.localPosition = new Vector3(0f, -0.0018f, 0f);
+            shadow.transform.localRotation = Quaternion.identity;
+            shadow.transform.localScale = new Vector3(1f, 0.001f, 1f);
 
-            MeshFilter combineMeshFilter = newModuleComponent.AddComponent<MeshFilter>();
+            MeshFilter combineMeshFilter = shadow.AddComponent<MeshFilter>();
             combineMeshFilter.sharedMesh = combineMesh;
 
-            MeshRenderer combineMeshRenderer = newModuleComponent.AddComponent<MeshRenderer>();
+            MeshRenderer combineMeshRenderer = shadow.AddComponent<MeshRenderer>();
             combineMeshRenderer.lightProbeUsage = LightProbeUsage.Off;
             combineMeshRenderer.reflectionProbeUsage = ReflectionProbeUsage.Off;
             combineMeshRenderer.shadowCastingMode = ShadowCastingMode.Off;

@@ -57,10 +57,9 @@ namespace jalvoLia
                 {
                     beadControl.LastDiePos = Vector3.Min(module.transform.position, beadControl.LastDiePos);
                     module._TriggerModuleEnter(this, Vector3.zero);
-                    var ball = beadBall;
-                    if (ball != null)
+                    if (beadBall != null)
                     {
-                        ball.SmashCount++;
+                        beadBall.SmashCount++;
                     }
                 }
             }
@@ -86,19 +85,19 @@ namespace jalvoLia
                 }
 
 
-                ModuleComponent go = this.transform.parent.GetComponent<ModuleComponent>();
+                ModuleComponent module = this.transform.parent.GetComponent<ModuleComponent>();
                 // Ignore rings that are already bursting.
-                if (go != null && go.IsDeaded)
+                if (module != null && module.IsDeaded)
                 {
                     return;
                 }
 
-                if (go != null)
+                if (module != null)
                 {
-                    go.OnScale();
+                    module.OnScale();
                 }
 
-                beadControl.BeadBallObstacle(go);
+                beadControl.BeadBallObstacle(module);
 
                 CreateUVPainter(collision.gameObject, this.transform, beadControl, beadBall, Vector3.zero);
             }

@@ -423,7 +423,7 @@ public class ComponentTests
 
         Assert.Equal("12:34", GameUtils.ParseMillisecond(12345));
         Assert.Equal("05:05", GameUtils.ParseMillisecond(5050));
-        Assert.Equal("01:02", GameUtils.ParseSecondToMMSS(3725));
+        Assert.Equal("01:02", GameUtils.ParseSecondToHHMM(3725));
         Assert.Equal("01:02:05", GameUtils.ParseSecondToHHMMSS(3725));
         Assert.Equal(3, GameUtils.HitCountParse(2.1f));
         Assert.Equal(0, GameUtils.HitCountParse(-0.5f));
