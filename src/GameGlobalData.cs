@@ -70,8 +70,8 @@ public static class GameGlobalData
     public static int FailCount = 0;
     public static int HitCount = 0;
     public static int ShowValue = 0;
-    public static int PlayerType = 0;
-    public static int TutorialState = 3;
+    public static int PlayerType = (int)PlayerState.Tutorial;
+    public static int TutorialState = (int)TutorialType.Finish;
     public static int OffLineTime = 24 * 3600;
     public static int ShowOfflineAdsTime = 20 * 60;
     public static int OffLineCoin = 0;
@@ -205,7 +205,7 @@ public static class GameGlobalData
     {
         // No guard on NeedHitCount: zero gives Infinity or NaN rather than an exception, because
         // this is float division.
-        return (float)HitCount / (float)NeedHitCount;
+        return (float)HitCount / NeedHitCount;
     }
 
     public static bool IsGraded()
@@ -312,8 +312,7 @@ public static class GameGlobalData
         }
         // ADSTimestamp stores the time the cooldown ends, not the time an ad was last shown, so a
         // positive difference means the cooldown is over.
-        long time = GetTimestamp() - ADSTimestamp;
-        if (time > 0)
+        if (GetTimestamp() - ADSTimestamp > 0)
         { 
             return true;
         }
@@ -650,13 +649,13 @@ public static class GameGlobalData
     /// <returns></returns>
     public static bool IsTutorial()
     {
-        return PlayerType == 0;
+        return PlayerType == (int)PlayerState.Tutorial;
     }
 
     /// <summary>
     /// 设置为正式玩家 关卡结算后设置
     /// </summary>
-    public static void SetTutorial()
+    public static void SetOfficialPlayer()
     {
         if (PlayerType == (int)PlayerState.Tutorial)
         { 

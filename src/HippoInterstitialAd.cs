@@ -35,13 +35,13 @@ public sealed class HippoInterstitialAd : System.IDisposable
     /// </summary>
     public void registCallBack()
     {
-        HippoInterstitialListenerProxy bannerListenerProxy = new HippoInterstitialListenerProxy();
-        bannerListenerProxy.adError = CallBack_AdError;
-        bannerListenerProxy.adLoaded = CallBack_AdLoad;
-        bannerListenerProxy.adClose = CallBack_AdClose;
-        bannerListenerProxy.adShow = CallBack_AdShow;
-        bannerListenerProxy.adClick = CallBack_AdClick;
-        androidHippoInterstitialAd.Call("setAdListener", bannerListenerProxy);
+        HippoInterstitialListenerProxy interstitialListenerProxy = new HippoInterstitialListenerProxy();
+        interstitialListenerProxy.adError = CallBack_AdError;
+        interstitialListenerProxy.adLoaded = CallBack_AdLoad;
+        interstitialListenerProxy.adClose = CallBack_AdClose;
+        interstitialListenerProxy.adShow = CallBack_AdShow;
+        interstitialListenerProxy.adClick = CallBack_AdClick;
+        androidHippoInterstitialAd.Call("setAdListener", interstitialListenerProxy);
     }
     /// <summary>
     /// 加载插屏广告

@@ -13,7 +13,7 @@ public class InvincibleBeadComponent : MonoBehaviour
     public float UnfillCount = 0.3f;
     public float InvincibleSpeed = 0.5f;
     private float _invincibleFill = 0.0f;
-    private bool _proseeinvincible = false;
+    private bool _isCharging = false;
     private bool _isInvincible = false;
 
     private bool _isTipsShow = false;
@@ -26,7 +26,7 @@ public class InvincibleBeadComponent : MonoBehaviour
     public void Reset()
     {
         _smashCount = 0;
-        _proseeinvincible = false;
+        _isCharging = false;
         _isInvincible = false;
         _isTipsShow = false;
         _invincibleFill = 0;
@@ -37,17 +37,17 @@ public class InvincibleBeadComponent : MonoBehaviour
         _smashCount++;
         // The first qualifying smash adds FillCount twice, giving 0.10 with the defaults. About 18
         // more smashes then fill the meter.
-        if (_smashCount > SmashStart && (!_proseeinvincible) && (!_isInvincible))
+        if (_smashCount > SmashStart && (!_isCharging) && (!_isInvincible))
         {
-            _proseeinvincible = true;
+            _isCharging = true;
             _invincibleFill += FillCount;
         }
-        if (_proseeinvincible)
+        if (_isCharging)
         {
             _invincibleFill += FillCount;
             if (_invincibleFill >= 1)
             {
-                _proseeinvincible = false;
+                _isCharging = false;
                 _isInvincible = true;
                 _isTipsShow = false;
             }
@@ -67,7 +67,7 @@ public class InvincibleBeadComponent : MonoBehaviour
     /// </summary>
     public void SetContinue()
     {
-        _proseeinvincible = false;
+        _isCharging = false;
         _isInvincible = true;
         _isTipsShow = false;
         _invincibleFill = 1;
@@ -80,7 +80,7 @@ public class InvincibleBeadComponent : MonoBehaviour
 
     public bool IsProessFire()
     {
-        return _proseeinvincible;
+        return _isCharging;
     }
 
     public bool IsInvincible()
@@ -111,7 +111,7 @@ public class InvincibleBeadComponent : MonoBehaviour
             if (_invincibleFill <= 0f)
             {
                 _smashCount = 0;
-                _proseeinvincible = false;
+                _isCharging = false;
                 _isInvincible = false;
             }
             _invincibleFill = Mathf.Clamp01(_invincibleFill);

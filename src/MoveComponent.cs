@@ -24,8 +24,7 @@ public class MoveComponent : EffectComponentUtil
             fromPos = GetTargetObject().transform.localPosition;
         }
 
-        var scale = GetffTimerFloat();
-        var vector = fromPos + offset * scale;
-        GetTargetObject().transform.localPosition = vector;
+        var progress = GetffTimerFloat();
+        GetTargetObject().transform.localPosition = fromPos + offset * progress;
     }
 }

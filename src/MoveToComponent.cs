@@ -37,15 +37,15 @@ public class MoveToComponent : EffectComponentUtil
                 : GetTargetObject().transform.position;
         }
 
-        float scale = GetffTimerFloat();
-        Vector3 vector = _fromPos + (_toPos - _fromPos) * scale;
+        float progress = GetffTimerFloat();
+        Vector3 position = _fromPos + (_toPos - _fromPos) * progress;
         if (_local)
         {
-            GetTargetObject().transform.localPosition = vector;
+            GetTargetObject().transform.localPosition = position;
         }
         else
         {
-            GetTargetObject().transform.position = vector;
+            GetTargetObject().transform.position = position;
         }
     }
 }

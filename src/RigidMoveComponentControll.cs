@@ -29,10 +29,9 @@ public class RigidMoveComponentControll : EffectComponentUtil
             fromPos = GetTargetObject().transform.position;
         }
 
-        float scale = GetffTimerFloat();
-        Vector3 vector = fromPos + (toPos - fromPos) * scale;
+        float progress = GetffTimerFloat();
         // MovePosition moves the body through physics, so it follows interpolation and collisions
         // rather than snapping the transform.
-        GetTargetObject().GetComponent<Rigidbody>().MovePosition(vector);
+        GetTargetObject().GetComponent<Rigidbody>().MovePosition(fromPos + (toPos - fromPos) * progress);
     }
 }

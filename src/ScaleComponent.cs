@@ -11,7 +11,7 @@ public class ScaleComponent : EffectComponentUtil
         _from = new Vector3(fromScale, fromScale, fromScale);
     }
 
-    public ScaleComponent(Vector3 fromScale, Vector3 toScale, float fxTime, bool _next = true) : base(fxTime, _next)
+    public ScaleComponent(Vector3 fromScale, Vector3 toScale, float fxTime, bool next = true) : base(fxTime, next)
     {
         _to = toScale;
         _from = fromScale;
@@ -21,8 +21,7 @@ public class ScaleComponent : EffectComponentUtil
     {
         // Scale lerps linearly by the timer fraction; the Vector3 constructor lets each axis scale
         // independently.
-        var scale = GetffTimerFloat();
-        var vector = _from + (_to - _from) * scale;
-        GetTargetObject().transform.localScale = vector;
+        var progress = GetffTimerFloat();
+        GetTargetObject().transform.localScale = _from + (_to - _from) * progress;
     }
 }

@@ -20,7 +20,7 @@ public class Simpleton
     /// <summary>
     /// 广告被点击时被调用
     /// </summary>
-    public delegate void HippoAdClicked(string adType,string errorMessage);
+    public delegate void HippoAdClicked(string adType,string hippoPlacementId);
     /// <summary>
     /// 广告关闭时被调用
     /// </summary>
@@ -36,7 +36,7 @@ public class Simpleton
     /// <summary>
     /// 展示时被调用
     /// </summary>
-    public delegate void HippoAdShown(string adType,string errorMessage);
+    public delegate void HippoAdShown(string adType,string hippoPlacementId);
 
 
     public delegate void HippoRewarded(string hippoPlacementId);
@@ -136,9 +136,6 @@ public class Simpleton
             }
         }
 
-        /// <summary>
-        /// The placement id goes into HippoAdShown's second parameter, the one named errorMessage.
-        /// </summary>
         public void onAdShown(string adType,string hippoPlacementId)
         {
             if(adShown != null)
@@ -148,9 +145,6 @@ public class Simpleton
             }
         }
 
-        /// <summary>
-        /// Likewise, the placement id fills HippoAdClicked's parameter named errorMessage.
-        /// </summary>
         public void onAdClicked(string adType, string hippoPlacementId)
         {
             if(adClicked!=null)

@@ -33,7 +33,7 @@ public class TextMesh : MonoBehaviour
     public SpriteRenderer target;
     public Transform parent;
 
-    private int fontSize;
+    private int charCount;
     private string strValue = string.Empty;
     private List<TextMeshData> _list;
     /// <summary>
@@ -61,7 +61,7 @@ public class TextMesh : MonoBehaviour
     {
         strValue = str;
         char[] arr = str.ToCharArray();
-        fontSize = arr.Length;
+        charCount = arr.Length;
         if (arr.Length <= _list.Count)
         {
             for (int i = 0; i < arr.Length; i++)
@@ -94,7 +94,7 @@ public class TextMesh : MonoBehaviour
         bool haveDot = str.Contains(".");
         // The dot does not count toward size. Example: "12.5" has 4 chars, so index 2 gives scale
         // 0.3. An empty string gives index -1 and would fail.
-        int indexFont = haveDot ? fontSize - 2 : fontSize - 1;
+        int indexFont = haveDot ? charCount - 2 : charCount - 1;
         indexFont = indexFont < sizeFloats.Length ? indexFont : sizeFloats.Length - 1;
         float size = sizeFloats[indexFont];
         transform.localScale = Vector3.one * size;
@@ -125,11 +125,11 @@ public class TextMesh : MonoBehaviour
 
     private SpriteRenderer GetAtlasSprite(string str)
     {
-        SpriteRenderer createSubject = UnityEngine.Object.Instantiate(target);
-        createSubject.transform.SetParent(parent);
-        createSubject.transform.localPosition = Vector3.zero;
-        createSubject.transform.localScale = target.transform.localScale;
-        return GetAtlasSprite(str, createSubject);
+        SpriteRenderer glyphRenderer = UnityEngine.Object.Instantiate(target);
+        glyphRenderer.transform.SetParent(parent);
+        glyphRenderer.transform.localPosition = Vector3.zero;
+        glyphRenderer.transform.localScale = target.transform.localScale;
+        return GetAtlasSprite(str, glyphRenderer);
     }
 
     private SpriteRenderer GetAtlasSprite(string str, SpriteRenderer renderer)

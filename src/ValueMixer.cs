@@ -222,7 +222,7 @@ internal class ValueMixer {
 		factorD = 9565f;
 		// string.Format treats textA as the format and textD as argument {0}. A null format throws
 		// ArgumentNullException. Unmatched braces, or an index above {0}, throw FormatException.
-		PrimaryText = string.Format (textA, (object)textD);
+		PrimaryText = string.Format (textA, textD);
 		factorG = factorE * factorA;
 		flagD = IsActive || flagA;
 		PrimaryAmount = amountH / amountE;
@@ -287,7 +287,7 @@ internal class ValueMixer {
 		SecondaryFactor = 5151f;
 	}
 	public void Shuffle05 () {
-		PrimaryText = string.Format (textC, (object)textB);
+		PrimaryText = string.Format (textC, textB);
 		if (flagB && IsActive) {
 			flagA = !flagA;
 		}
@@ -297,7 +297,7 @@ internal class ValueMixer {
 		PrimaryFactor = factorA;
 		// The format is textD, so the result depends on which braces textD contains, not on
 		// PrimaryText alone.
-		textB = string.Format (textD, (object)PrimaryText);
+		textB = string.Format (textD, PrimaryText);
 		countD = 24278;
 		SecondaryCount = 19828;
 		ValueV = 8561;
@@ -375,10 +375,10 @@ internal class ValueMixer {
 		}
 	}
 	public void Shuffle09 () {
-		textA = string.Format (PrimaryText, (object)PrimaryText);
+		textA = string.Format (PrimaryText, PrimaryText);
 		PrimaryFactor = factorF / SecondaryFactor;
 		amountI = PrimaryAmount * amountD;
-		textD = string.Format (textA, (object)textB);
+		textD = string.Format (textA, textB);
 		factorC = factorF;
 		factorD = factorF;
 		amountF = amountH + amountE;
@@ -386,7 +386,7 @@ internal class ValueMixer {
 		countB = ValueN;
 		// Gives 1 for any finite nonzero amount. It gives NaN for zero, Infinity or NaN.
 		amountC = PrimaryAmount / PrimaryAmount;
-		textC = string.Format (textA, (object)textC);
+		textC = string.Format (textA, textC);
 		factorF = factorH / factorB;
 	}
 	public void Shuffle10 () {
@@ -419,8 +419,8 @@ internal class ValueMixer {
 		amountB = amountE / amountI;
 		PrimaryText = textA;
 		textD = textA;
-		PrimaryText = string.Format (textC, (object)PrimaryText);
-		textD = string.Format (PrimaryText, (object)textC);
+		PrimaryText = string.Format (textC, PrimaryText);
+		textD = string.Format (PrimaryText, textC);
 		// Throws DivideByZeroException while countB is zero. countB is set by Shuffle09 from
 		// ValueN and by Shuffle20.
 		ValueQ = countA / countB;
@@ -462,7 +462,7 @@ internal class ValueMixer {
 		amountF = 5386d;
 		amountH = 1160d;
 		flagD = flagD && flagD;
-		textB = string.Format (PrimaryText, (object)textD);
+		textB = string.Format (PrimaryText, textD);
 		if (IsActive || IsActive) {
 			IsActive = !IsActive;
 		}
@@ -505,7 +505,7 @@ internal class ValueMixer {
 		amountC = amountH;
 		amountF = amountH;
 		SecondaryFactor = SecondaryFactor / factorH;
-		textC = string.Format (textC, (object)textA);
+		textC = string.Format (textC, textA);
 		factorA = factorD + factorH;
 		ValueJ = ValueW * ValueR;
 	}
@@ -560,10 +560,10 @@ internal class ValueMixer {
 		amountJ = 3421d;
 		textA = textC + textC;
 		flagD = flagA || flagA;
-		PrimaryText = string.Format (textA, (object)textC);
+		PrimaryText = string.Format (textA, textC);
 		factorD = factorB + factorC;
-		textA = string.Format (PrimaryText, (object)textD);
-		textA = string.Format (textB, (object)PrimaryText);
+		textA = string.Format (PrimaryText, textD);
+		textA = string.Format (textB, PrimaryText);
 		countD = 82605;
 		SecondaryCount = 89871;
 		PrimaryCount = 18382;
@@ -588,11 +588,11 @@ internal class ValueMixer {
 			IsActive = !flagC;
 		}
 		textB = textA + textB;
-		textB = string.Format (PrimaryText, (object)PrimaryText);
+		textB = string.Format (PrimaryText, PrimaryText);
 	}
 	public void Shuffle20 ()
 	{
-		textA = string.Format (textB, (object)PrimaryText);
+		textA = string.Format (textB, PrimaryText);
 		ValueW = ValueE;
 		ValueD = ValueE;
 		flagA = flagA || flagA;
@@ -603,10 +603,10 @@ internal class ValueMixer {
 		factorF = factorE;
 		// Gives 1 for any nonzero ValueR and throws DivideByZeroException when it is zero.
 		ValueI = ValueR / ValueR;
-		PrimaryText = string.Format (textA, (object)textB);
+		PrimaryText = string.Format (textA, textB);
 		flagD = flagC && IsActive;
 		textC = PrimaryText + PrimaryText;
-		textA = string.Format (textD, (object)textD);
+		textA = string.Format (textD, textD);
 	}
 	public void Shuffle21 ()
 	{
@@ -653,7 +653,7 @@ internal class ValueMixer {
 		ValueB = 9306;
 		PrimaryCount = 38057;
 		ValueI = 90448;
-		textD = string.Format (textA, (object)textA);
+		textD = string.Format (textA, textA);
 		textD = textB + textC;
 		ValueV = ValueI;
 		ValueB = ValueI;
@@ -667,8 +667,8 @@ internal class ValueMixer {
 			flagB = !flagB;
 		}
 		amountJ =amountA * amountJ;
-		PrimaryText = string.Format (textC, (object)textC);
-		textA = string.Format (textB, (object)textD);
+		PrimaryText = string.Format (textC, textC);
+		textA = string.Format (textB, textD);
 		if (IsActive) {
 			flagA = !flagB;
 		}
@@ -717,7 +717,7 @@ internal class ValueMixer {
 	}
 	public void Shuffle26 ()
 	{
-		textA = string.Format (textD, (object)textD);
+		textA = string.Format (textD, textD);
 		amountA = amountH / amountJ;
 		ValueU = ValueF - countC;
 		ValueD = ValueO - ValueB;
@@ -739,8 +739,8 @@ internal class ValueMixer {
 		// Throws DivideByZeroException while ValueG is zero. Shuffle24 sets ValueG to 8884.
 		ValueL = ValueB / ValueG;
 		factorB = PrimaryFactor + factorE;
-		textC = string.Format (textC, (object)textA);
-		textC = string.Format (textB, (object)textC);
+		textC = string.Format (textC, textA);
+		textC = string.Format (textB, textC);
 		if (IsActive && flagD) {
 			flagD = !flagD;
 		}
@@ -796,7 +796,7 @@ internal class ValueMixer {
 	}
 	public void Shuffle30 ()
 	{
-		textA = string.Format (PrimaryText, (object)textC);
+		textA = string.Format (PrimaryText, textC);
 		amountG = amountF * amountJ;
 		// Gives 1 for any finite nonzero factorE, and NaN otherwise.
 		factorF = factorE / factorE;

@@ -40,8 +40,7 @@ public class VipManager : Singleton<VipManager>
             // true to false, never back.
             if (_isCanFree)
             {
-                int judge = (value) ? 1 : 0;
-                PlayerPrefs.SetInt("IsCanFree", judge);
+                PlayerPrefs.SetInt("IsCanFree", value ? 1 : 0);
                 _isCanFree = value;
             }
         }
@@ -101,9 +100,9 @@ public class VipManager : Singleton<VipManager>
     /// </summary>
     public string GetTimeUnixDate(String timeStamp,int addSpanDay = 7)
     {
-        long ticks = long.Parse(timeStamp);
+        long milliseconds = long.Parse(timeStamp);
         DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        DateTime start = dtStart.AddMilliseconds(ticks).ToLocalTime();//给时间变量赋给定的值
+        DateTime start = dtStart.AddMilliseconds(milliseconds).ToLocalTime();//给时间变量赋给定的值
         return start.AddDays(addSpanDay).ToString("yyyy-MM-dd");//设定时间格式
     }
 

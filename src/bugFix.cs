@@ -8,8 +8,8 @@ public class bugFix : MonoBehaviour
     /// </summary>
     void OnApplicationPause(bool paused)
     {
-        Object[] vArray = Object.FindObjectsOfType(typeof(SkinnedMeshRenderer));
-        foreach (Object obj in vArray)
+        Object[] skinnedRenderers = Object.FindObjectsOfType(typeof(SkinnedMeshRenderer));
+        foreach (Object obj in skinnedRenderers)
         {
             SkinnedMeshRenderer skin = (SkinnedMeshRenderer)obj;
             // Each getter returns a copy that is written straight back. Shared meshes are changed

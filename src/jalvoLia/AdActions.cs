@@ -90,10 +90,10 @@ namespace jalvoLia
             {
                 // Copied before the queued callback runs, because _isReward is reset below before
                 // the main thread gets to it.
-                var temp = _isReward;
+                var rewarded = _isReward;
                 UnityMainThreadDispatcher.Instance().Enqueue(() =>
                 {
-                    _onComplete(temp);
+                    _onComplete(rewarded);
                 });
             }
             

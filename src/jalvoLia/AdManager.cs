@@ -226,16 +226,16 @@ namespace jalvoLia
             // and returns false.
             if (_AdAction.ContainsKey(id))
             {
-                bool sta = _advertisement.IsLoad(id);
+                bool isLoaded = _advertisement.IsLoad(id);
                 //变量
-                GameAnalysisData.ADSIsLoad(path, sta);
+                GameAnalysisData.ADSIsLoad(path, isLoaded);
                 //string搜索统计
                 List<string> strList = new List<string>();
                 // For example, path "home" with a ready ad sends "path@home" and "result@1".
                 strList.Add(string.Format("path@{0}", path));
-                strList.Add(string.Format("result@{0}", sta ? "1" : "0"));
+                strList.Add(string.Format("result@{0}", isLoaded ? "1" : "0"));
                 Singleton<AnalyzeSdk>.Instance.OnEventByArgs("ADSCheck", strList.ToArray());
-                return sta;
+                return isLoaded;
             }
             else
             {

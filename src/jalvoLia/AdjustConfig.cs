@@ -40,8 +40,7 @@ namespace jalvoLia
         public void InitFirstDayTime() {
             // A stored "0" or a missing key means first run, so the current time becomes day one.
             // long.Parse throws if the stored string is not numeric.
-            long time = long.Parse(PlayerPrefs.GetString("AdjustFirstDayTime", "0"));
-            AdjustFirstDayTime = time;
+            AdjustFirstDayTime = long.Parse(PlayerPrefs.GetString("AdjustFirstDayTime", "0"));
             if (AdjustFirstDayTime == 0) {
                 SetAdjustFirstDayTime(GameGlobalData.GetTimestamp());
             }

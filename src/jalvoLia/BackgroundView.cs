@@ -14,7 +14,7 @@ namespace jalvoLia
         {
             base.OnLoad();
             // Shares layer 20 with BattleView, so sibling order decides which one draws on top.
-            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(20);
+            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(UIViewManager.LAYER_LONG);
             CreateView("GameUI/BackgroundView/ui_backgroundview", layer);
         }
 
@@ -35,7 +35,7 @@ namespace jalvoLia
 
             // The mediator is registered here, after the lookups, because its handlers read
             // TranBgs and RImgBg straight away.
-            ApplicationFacade.Instance.RegisterMediator(new BackgroundViewMediator(MediatorTypeName.BACKGROUND, (BackgroundView)this));
+            ApplicationFacade.Instance.RegisterMediator(new BackgroundViewMediator(MediatorTypeName.BACKGROUND, this));
 
         }
 

@@ -10,10 +10,10 @@ namespace jalvoLia
     public class BackgroundViewMediator : PureMVC.Patterns.Mediator, PureMVC.Interfaces.IMediator
     {
         /// <summary>
-        /// The scale used at rest and on zoom-in; ZOOM_1 is the zoomed-out scale.
+        /// The scale used at rest and on zoom-in; ZOOM_OUT_SCALE is the zoomed-out scale.
         /// </summary>
-        private const float ZOOM_0 = 1.5f;
-        private const float ZOOM_1 = 1.1f;
+        private const float ZOOM_IN_SCALE = 1.5f;
+        private const float ZOOM_OUT_SCALE = 1.1f;
         private const float ZOOM_DURATION = 0.5f;
 
         private int _curID;
@@ -69,7 +69,7 @@ namespace jalvoLia
 
                         // Snaps to the zoomed-in scale without a tween, so the first BG_ZOOM
                         // animates from 1.5.
-                        View.TranBgs[_curID].localScale = Vector3.one * ZOOM_0;
+                        View.TranBgs[_curID].localScale = Vector3.one * ZOOM_IN_SCALE;
 
 
                     }
@@ -84,7 +84,7 @@ namespace jalvoLia
                 case NotificationName.BG_CHANGE:
                     {
                         SetBgTexture();
-                        View.TranBgs[_curID].localScale = Vector3.one * ZOOM_0;
+                        View.TranBgs[_curID].localScale = Vector3.one * ZOOM_IN_SCALE;
 
                     }
                     break;
@@ -115,19 +115,19 @@ namespace jalvoLia
 
         void SetZoomBg(bool isZoomIn)
         {
-            Vector3 temp;
+            Vector3 targetScale;
             if (isZoomIn)
             {
-                temp = Vector3.one * ZOOM_0;
+                targetScale = Vector3.one * ZOOM_IN_SCALE;
             }
             else
             {
-                temp = Vector3.one * ZOOM_1;
+                targetScale = Vector3.one * ZOOM_OUT_SCALE;
             }
 
             // A zoom sent during a running tween starts a second tween on the same transform, and
             // both drive the scale.
-            View.TranBgs[_curID].DOScale(temp, ZOOM_DURATION).SetAutoKill(true);
+            View.TranBgs[_curID].DOScale(targetScale, ZOOM_DURATION).SetAutoKill(true);
         }
     }
 }

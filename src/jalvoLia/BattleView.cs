@@ -37,7 +37,7 @@ namespace jalvoLia
         public override void OnLoad()
         {
             base.OnLoad();
-            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(20);
+            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(UIViewManager.LAYER_LONG);
             CreateView("GameUI/BattleView/ui_battleview", layer);
         }
 
@@ -74,7 +74,7 @@ namespace jalvoLia
 
             // Registered last, because the mediator's OnRegister wires _btnRestart, which must
             // already be found.
-            ApplicationFacade.Instance.RegisterMediator(new BattleViewMediator(MediatorTypeName.BATTLE, (BattleView)this));
+            ApplicationFacade.Instance.RegisterMediator(new BattleViewMediator(MediatorTypeName.BATTLE, this));
 
         }
 
@@ -102,15 +102,15 @@ namespace jalvoLia
         /// </summary>
         public override void OnHide(System.Action callback = null)
         {
-            Sequence temp = DOTween.Sequence();
-            temp.onComplete = () =>
+            Sequence sequence = DOTween.Sequence();
+            sequence.onComplete = () =>
             {
                 if (callback != null)
                     callback();
 
                 base.OnHide(null);
             };
-            temp.Play();
+            sequence.Play();
         }
     }
 }

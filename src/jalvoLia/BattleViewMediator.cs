@@ -196,11 +196,11 @@ namespace jalvoLia
             _curProgressValue = progress;
         }
 
-        void JumpProgress(float index)
+        void JumpProgress(float bounceHeight)
         {
-            // Each step adds a tenth of the bar to the last stored base. Base 0.3 with index 2
+            // Each step adds a tenth of the bar to the last stored base. Base 0.3 with height 2
             // gives 0.5. Image.fillAmount clamps values above 1.
-            View.imgProgress.fillAmount = (index *0.1f) + _curProgressValue;
+            View.imgProgress.fillAmount = (bounceHeight *0.1f) + _curProgressValue;
         }
 
         void SetProgressColor(int level)
@@ -268,18 +268,18 @@ namespace jalvoLia
             }
         }
 
-        void SetXuliValue(float temp)
+        void SetXuliValue(float fill)
         {
 
             // The drawn fill sits 0.05 below the value, so 0.1 shows as 0.05.
-            View._imaXuli.fillAmount = temp - 0.05f;
+            View._imaXuli.fillAmount = fill - 0.05f;
             // Between 0.01 and 0.1 neither branch runs, so visibility stays as it was; this gap
             // stops flicker near empty.
-            if (temp > 0.1)
+            if (fill > 0.1)
             {
                 SetXuli(true);
             }
-            if (temp <= 0.01)
+            if (fill <= 0.01)
             {
                 SetXuli(false);
             }

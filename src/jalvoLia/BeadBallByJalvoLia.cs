@@ -57,15 +57,15 @@ namespace jalvoLia
 
             // BallId indexes MusicJson directly. It has to be set before Awake and be inside the
             // array, or Init throws.
-            MusicStruct[] c = Singleton<GameJson>.Instance.MusicJson;
+            MusicStruct[] musics = Singleton<GameJson>.Instance.MusicJson;
 
-            ResPath.Brick = c[BallId].Brick;
-            ResPath.BallBrick = c[BallId].ball_brick;
-            ResPath.GameOver = c[BallId].game_over;
-            ResPath.FireStart = c[BallId].fire_start;
-            ResPath.FireLoop = c[BallId].fire_loop;
-            ResPath.Jump = c[BallId].jump;
-            ResPath.Pass = c[BallId].pass;
+            ResPath.Brick = musics[BallId].Brick;
+            ResPath.BallBrick = musics[BallId].ball_brick;
+            ResPath.GameOver = musics[BallId].game_over;
+            ResPath.FireStart = musics[BallId].fire_start;
+            ResPath.FireLoop = musics[BallId].fire_loop;
+            ResPath.Jump = musics[BallId].jump;
+            ResPath.Pass = musics[BallId].pass;
 
             // The ResPath fields must be filled before this call, since these paths are what the
             // audio manager is initialised with.

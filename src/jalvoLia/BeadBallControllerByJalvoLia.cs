@@ -175,7 +175,7 @@ namespace jalvoLia
                 float t = Time.time - _idleTime;
 
                 // The idle bounce is skipped entirely when GameVersionControlCode is 1.
-                if (!_clicked && t >= 0 && GameGlobalData.GameSettingPrefas.GameVersionControlCode != 1)
+                if (!_clicked && t >= 0 && GameGlobalData.GameSettingPrefas.GameVersionControlCode != VersionControlCode.DandelionVersion)
                 {
                     float f = 6;
                     float a = 1.1f;
@@ -287,20 +287,20 @@ namespace jalvoLia
                 this._beadBallRigBody.transform.localScale = Vector3.one;//小球放大
                 _moveingTimeStart = -1;
                 this._beadBallRigBody.velocity = Vector3.zero;
-                var tempVec = transform.position;
-                tempVec.y = (int)((tempVec.y - moduleSpace) / moduleSpace) * moduleSpace;
+                var restPosition = transform.position;
+                restPosition.y = (int)((restPosition.y - moduleSpace) / moduleSpace) * moduleSpace;
                 // The rest target is one step below LastDiePos, and it also becomes _minPosition.
-                tempVec = LastDiePos - Vector3.up * moduleSpace;
+                restPosition = LastDiePos - Vector3.up * moduleSpace;
 
                 // The move is added only when no effect is running, so repeated releases do not
                 // stack moves.
                 if (!MFXEffectController.HasEffects())
                 {
-                    MFXEffectController.AddEffect(new RigidMoveComponentControll(tempVec, 0.1f, false));
+                    MFXEffectController.AddEffect(new RigidMoveComponentControll(restPosition, 0.1f, false));
                 }
                 // The bounce resumes 0.1 s later, matching the 0.1 s move.
                 _idleTime = Time.time + 0.1f;
-                _minPosition = tempVec;
+                _minPosition = restPosition;
                 _brickModuleComponent = null;
             }
             else

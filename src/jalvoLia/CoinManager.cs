@@ -1,4 +1,3 @@
-using PureMVC.Interfaces;
 using UnityEngine;
 
 namespace jalvoLia
@@ -85,7 +84,7 @@ namespace jalvoLia
             // The value is saved before the SET_GOLD notification, so interface code that handles
             // it sees the same balance as the saved copy.
             PlayerPrefs.SetFloat("CurCoin", value);
-            ((INotifier)ApplicationFacade.Instance).SendNotification("SET_GOLD");
+            ApplicationFacade.Instance.SendNotification("SET_GOLD");
             CheckCoin();
         }
 

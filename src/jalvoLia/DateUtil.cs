@@ -34,8 +34,7 @@ namespace jalvoLia
                 return date.AddDays(1);
             }
 
-            date = date.AddHours(hour);
-            return date;
+            return date.AddHours(hour);
         }
 
         public DateTime parseDateTimeByDay(DateTime d,int day)

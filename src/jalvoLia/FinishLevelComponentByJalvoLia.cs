@@ -59,20 +59,20 @@ namespace jalvoLia
         /// </summary>
         public void OnScale()
         {
-            Vector3 temp = ModelMesh.transform.localScale;
-            Vector3 temp1 = ModelMesh.transform.localScale*1.2f;
-            Vector3 temp2 = ModelMesh.transform.localScale*0.92f;
-            Vector3 temp3 = ModelMesh.transform.localScale*1.05f;
-            temp1.y = temp.y;
-            temp2.y = temp.y;
-            temp3.y = temp.y;
+            Vector3 baseScale = ModelMesh.transform.localScale;
+            Vector3 stretchScale = ModelMesh.transform.localScale*1.2f;
+            Vector3 squashScale = ModelMesh.transform.localScale*0.92f;
+            Vector3 settleScale = ModelMesh.transform.localScale*1.05f;
+            stretchScale.y = baseScale.y;
+            squashScale.y = baseScale.y;
+            settleScale.y = baseScale.y;
             EffectController effectController = ModelMesh.GetComponent<EffectController>();
             if (effectController && !effectController.HasEffects())
             {
-                effectController.AddEffect(new ScaleComponent(temp, temp1, 0.2f, false));
-                effectController.AddEffect(new ScaleComponent(temp1, temp2, 0.15f, false));
-                effectController.AddEffect(new ScaleComponent(temp2, temp3, 0.1f, false));
-                effectController.AddEffect(new ScaleComponent(temp3, temp, 0.06f, false));
+                effectController.AddEffect(new ScaleComponent(baseScale, stretchScale, 0.2f, false));
+                effectController.AddEffect(new ScaleComponent(stretchScale, squashScale, 0.15f, false));
+                effectController.AddEffect(new ScaleComponent(squashScale, settleScale, 0.1f, false));
+                effectController.AddEffect(new ScaleComponent(settleScale, baseScale, 0.06f, false));
                 
                 Singleton<AudioManager>.Instance.PlaySpeciSound(ResPath.BallBrick);
             }

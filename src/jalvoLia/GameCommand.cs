@@ -99,7 +99,7 @@ namespace jalvoLia
 
                         GameAnalysisData.AddTotalGameTime(GameConstant.GAME_FAIL);
                         Singleton<UIViewManager>.Instance.ShowView(GameConstant.FAIL_VIEW,GameConstant.FAIL_INIT);
-                        GameGlobalData.SetTutorial();
+                        GameGlobalData.SetOfficialPlayer();
                         SetUmLevelFial();
                     }
                     break;

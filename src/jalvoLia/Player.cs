@@ -1,5 +1,4 @@
 using DG.Tweening;
-using PureMVC.Interfaces;
 using UnityEngine;
 
 namespace jalvoLia
@@ -111,9 +110,9 @@ namespace jalvoLia
         }
 
 
-        public void SetTouchState(bool isState)
+        public void SetTouchState(bool isTouch)
         {
-            _isTouch = isState;
+            _isTouch = isTouch;
         }
 
         /// <summary>
@@ -122,7 +121,7 @@ namespace jalvoLia
         /// </summary>
         public void Hurt()
         {
-            ((INotifier)ApplicationFacade.Instance).SendNotification("BATTLE_ROLE_BEHIT");
+            ApplicationFacade.Instance.SendNotification("BATTLE_ROLE_BEHIT");
             _isTouch = false;
             _renderers[4].DOColor(Color.red, 0.5f).SetAutoKill().SetLoops(6, LoopType.Yoyo);
         }

@@ -14,10 +14,10 @@ namespace jalvoLia
         
         private PlayerManager()
         {
-            _Dic = new Dictionary<string, RoleBase>();
+            _spawnedRoles = new Dictionary<string, RoleBase>();
         }
 
-        private Dictionary<string, RoleBase> _Dic;
+        private Dictionary<string, RoleBase> _spawnedRoles;
         private Player _leader;
         private string _ballResPath;
         /// <summary>
@@ -52,7 +52,7 @@ namespace jalvoLia
         /// </summary>
         public void ChangeBall(int index)
         {
-            _Dic.Remove(_ballResPath);
+            _spawnedRoles.Remove(_ballResPath);
             SetBallResPath(index);
             // DestroyImmediate is used so the old ball is gone before the new one is spawned in
             // the same frame.
@@ -70,7 +70,7 @@ namespace jalvoLia
         {
             PlayerVO pvo = CreatePlayerVO();
 
-            Transform parent = Singleton<UIViewManager>.Instance.GetLayerTran(1);
+            Transform parent = Singleton<UIViewManager>.Instance.GetLayerTran(UIViewManager.LAYER3D_GAME);
             _leader = Spawn(pvo, parent) as Player;
             _leader.Init(pvo, parent);
 
@@ -87,7 +87,7 @@ namespace jalvoLia
         {
             // The cache entry is removed, as in ChangeBall, because the object is only queued for
             // Destroy and Spawn would otherwise return the instance being destroyed.
-            _Dic.Remove(_ballResPath);
+            _spawnedRoles.Remove(_ballResPath);
             UnityEngine.Object.Destroy(_leader.gameObject);
             LeaderSpawn();
         }
@@ -156,14 +156,14 @@ namespace jalvoLia
         private RoleBase Spawn(PlayerVO vo, Transform parent)
         {
             RoleBase target = null;
-            if (!_Dic.ContainsKey(vo.name))
+            if (!_spawnedRoles.ContainsKey(vo.name))
             {
                 target = UnityEngine.Object.Instantiate(Resources.Load<RoleBase>(vo.name));
-                _Dic.Add(vo.name, target);
+                _spawnedRoles.Add(vo.name, target);
             }
             else
             {
-                target = _Dic[vo.name];
+                target = _spawnedRoles[vo.name];
                 target.gameObject.SetActive(true);
             }
             return target;

@@ -60,8 +60,7 @@ namespace jalvoLia
         {
             if (isPreLoad && _pool.ContainsKey(resPath))
             {
-                var go = Object.Instantiate(_pool[resPath]);
-                return go;
+                return Object.Instantiate(_pool[resPath]);
             }
             return Object.Instantiate(Resources.Load(resPath)) as GameObject;
         }

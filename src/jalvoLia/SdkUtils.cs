@@ -70,14 +70,14 @@ namespace jalvoLia
         /// <summary>
         /// Returns early when the player has turned shake off in settings, so no host call is made.
         /// </summary>
-        public void ShowVibratorNoDelay(long arr)
+        public void ShowVibratorNoDelay(long milliseconds)
         {
             if(!GameGlobalData.GameSettingPrefas.IsShake)
             {
                 return;
             }
             var currentActivity = GetMainActivity();
-            currentActivity.Call<bool>("showVibratorNoDelay", arr);
+            currentActivity.Call<bool>("showVibratorNoDelay", milliseconds);
         }
 
         public void CancelVibrator()
@@ -138,51 +138,44 @@ namespace jalvoLia
 
         public string[] GetAdParamAndroid()
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            string[] dec1 = jo1.Call<string[]>("getAdParam");
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<string[]>("getAdParam");
         }
 
         public bool GetIsAdDebug()
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            bool dec1 = jo1.Call<bool>("getIsAdDebug");
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<bool>("getIsAdDebug");
         }
 
         private bool GetAdTestAndroid()
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            bool dec1 = jo1.Call<bool>("getIsAdTest");
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<bool>("getIsAdTest");
         }
 
         private bool GetUmTestAndroid()
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            bool dec1 = jo1.Call<bool>("getIsUmTest");
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<bool>("getIsUmTest");
         }
 
         private bool GetUmDebugAndroid()
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            bool dec1 = jo1.Call<bool>("getIsUmDebug");
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<bool>("getIsUmDebug");
         }
 
         private bool IsABTestAndroid(string key, string value)
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            bool dec1 = jo1.Call<bool>("isABTestKey", key, value);
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<bool>("isABTestKey", key, value);
         }
 
         private string GetABTestAndroid(string key)
         {
-            AndroidJavaObject jo1 = GetMainActivity();
-            string dec1 = jo1.Call<string>("getABTestValue", key);
-            return dec1;
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<string>("getABTestValue", key);
         }
 
         /// <summary>
@@ -190,15 +183,15 @@ namespace jalvoLia
         /// </summary>
         private AndroidJavaObject GetMainActivity()
         {
-            AndroidJavaClass jc2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var currentActivity = jc2.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             return currentActivity;
         }
 
         private AndroidJavaObject GetAndroidClass(string package, string className)
         {
-            AndroidJavaClass jc2 = new AndroidJavaClass(package + "." + className);
-            return jc2.GetStatic<AndroidJavaObject>(className);
+            AndroidJavaClass javaClass = new AndroidJavaClass(package + "." + className);
+            return javaClass.GetStatic<AndroidJavaObject>(className);
         }
 
         public void AdjustTrackEvent(string eventName)
@@ -228,8 +221,7 @@ namespace jalvoLia
         {
             var cls_InterfaceAndroid =
                 new AndroidJavaClass("com.common.core.CommonCoreUtil");
-            var result = cls_InterfaceAndroid.CallStatic<float>("getMemory");
-            return result;
+            return cls_InterfaceAndroid.CallStatic<float>("getMemory");
         }
 
         public string GetGaID()
@@ -238,28 +230,28 @@ namespace jalvoLia
             // the host returns null or an empty string the host is asked again on the next call.
             if(_gaidTemp == string.Empty)
             {
-                AndroidJavaObject jc = GetMainActivity();
-                _gaidTemp = jc.Call<string>("getGoogleAdsID");
+                AndroidJavaObject currentActivity = GetMainActivity();
+                _gaidTemp = currentActivity.Call<string>("getGoogleAdsID");
             }
             return _gaidTemp;
         }
 
         public string GetVersion()
         {
-            AndroidJavaObject jc = GetMainActivity();
-            return jc.Call<string>("getVersion");
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<string>("getVersion");
         }
 
         public string GetVersionCode()
         {
-            AndroidJavaObject jc = GetMainActivity();
-            return jc.Call<string>("getBuildId");
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<string>("getBuildId");
         }
 
         public string GetPackName()
         {
-            AndroidJavaObject jc = GetMainActivity();
-            return jc.Call<string>("getPackName");
+            AndroidJavaObject currentActivity = GetMainActivity();
+            return currentActivity.Call<string>("getPackName");
         }
     }
 }

@@ -38,7 +38,7 @@ namespace jalvoLia
         /// <summary>
         /// Slot of the selected skin. It indexes _itemList, so it must stay below _costs.Length.
         /// </summary>
-        private int _preIndex;
+        private int _selectedIndex;
         private List<UISkinViewItem> _itemList = new List<UISkinViewItem>();
 
         public SkinViewMediator(string name, SkinView viewComponent) : base(name, viewComponent)
@@ -54,7 +54,7 @@ namespace jalvoLia
             View.btnClose.onClick.AddListener(OnClickClose);
             View.txtTitle.text = "皮肤";
             // Read before the loop so that the saved skin's item starts out selected.
-            _preIndex = GameGlobalData.SkinPrefas.curPlayerSkin;
+            _selectedIndex = GameGlobalData.SkinPrefas.curPlayerSkin;
 
 
             View.btn_getClose.onClick.AddListener(OnClickClose);
@@ -73,7 +73,7 @@ namespace jalvoLia
                 // loop value.
                 int index = i;
                 item.btnBuy.onClick.AddListener(() => OnClickBuy(index));
-                item.SetSelect(_preIndex == i);
+                item.SetSelect(_selectedIndex == i);
                 _itemList.Add(item);
             }
 
@@ -158,7 +158,7 @@ namespace jalvoLia
         private void OnClickBuy(int index)
         {
             // Clicking the skin that is already selected does nothing.
-            if (_preIndex == index)
+            if (_selectedIndex == index)
             {
                 return;
             }
@@ -170,16 +170,16 @@ namespace jalvoLia
                 float cost = GetCurCost(buyCount);
                 if (Singleton<CoinManager>.Instance.GetCurCoin() >= cost)
                 {
-                    // The old selection is cleared before _preIndex is overwritten; after that
+                    // The old selection is cleared before _selectedIndex is overwritten; after that
                     // step the old slot is no longer known.
-                    _itemList[_preIndex].SetSelect(false);
+                    _itemList[_selectedIndex].SetSelect(false);
                     GameGlobalData.SkinPrefas.SaveCurPlayerSkin(index);
                     // Read back from prefs so the mediator matches whatever the save stored.
-                    _preIndex = GameGlobalData.SkinPrefas.curPlayerSkin;
-                    _itemList[_preIndex].SetSelect(true);
+                    _selectedIndex = GameGlobalData.SkinPrefas.curPlayerSkin;
+                    _itemList[_selectedIndex].SetSelect(true);
 
                     _itemList[index].SetBuyed();
-                    GameGlobalData.SkinPrefas.SaveBuyStates(_preIndex, 1);
+                    GameGlobalData.SkinPrefas.SaveBuyStates(_selectedIndex, 1);
                     Singleton<PlayerManager>.Instance.ChangeBall(index);
                     // Coins are taken after the owned flag is saved. RefreshItem then counts the
                     // new skin and shows the next price.
@@ -197,10 +197,10 @@ namespace jalvoLia
             }
             else
             {
-                _itemList[_preIndex].SetSelect(false);
+                _itemList[_selectedIndex].SetSelect(false);
                 GameGlobalData.SkinPrefas.SaveCurPlayerSkin(index);
-                _preIndex = GameGlobalData.SkinPrefas.curPlayerSkin;
-                _itemList[_preIndex].SetSelect(true);
+                _selectedIndex = GameGlobalData.SkinPrefas.curPlayerSkin;
+                _itemList[_selectedIndex].SetSelect(true);
                 Singleton<PlayerManager>.Instance.ChangeBall(index);
             }
         }

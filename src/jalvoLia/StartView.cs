@@ -36,7 +36,7 @@ namespace jalvoLia
         {
             base.OnLoad();
             // Layer 50 places the start menu below the test panel, which uses layer 100.
-            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(50);
+            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(UIViewManager.LAYER_MID);
             CreateView("GameUI/StartView/ui_startview", layer);
         }
         public override void OnInit()

@@ -62,7 +62,7 @@ namespace jalvoLia
         {
             base.OnLoad();
             // Layer 100 puts this panel above the start menu's layer 50.
-            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(100);
+            Transform layer = Singleton<UIViewManager>.Instance.GetLayerTran(UIViewManager.LAYER_TOP);
             CreateView("GameUI/TestView/ui_testview", layer);
         }
         public override void OnInit()

@@ -21,7 +21,7 @@ namespace jalvoLia
         public override void OnLoad()
         {
             base.OnLoad();
-            Transform tranTip = UIViewManager.Instance.GetLayerTran(100);
+            Transform tranTip = UIViewManager.Instance.GetLayerTran(UIViewManager.LAYER_TOP);
             CreateView("GameUI/TipView/ui_tipview", tranTip);
         }
 

@@ -199,12 +199,12 @@ namespace jalvoLia
         /// </summary>
         static List<string> SetCommonParam1(int lvId, int failedTimes, int curGold,int life)
         {
-            List<string> en = new List<string>();
-            en.Add(string.Format(GAME_COMMOND_PARAM_LvId, lvId));
-            en.Add(string.Format(GAME_COMMOND_PARAM_FailedTimes, failedTimes));
-            en.Add(string.Format(GAME_COMMOND_PARAM_CurGold, curGold));
-            en.Add(string.Format(GAME_COMMOND_PARAM_Life, life));
-            return en;
+            List<string> commonParams = new List<string>();
+            commonParams.Add(string.Format(GAME_COMMOND_PARAM_LvId, lvId));
+            commonParams.Add(string.Format(GAME_COMMOND_PARAM_FailedTimes, failedTimes));
+            commonParams.Add(string.Format(GAME_COMMOND_PARAM_CurGold, curGold));
+            commonParams.Add(string.Format(GAME_COMMOND_PARAM_Life, life));
+            return commonParams;
         }
 
         public static List<string> SetCommonParam() {

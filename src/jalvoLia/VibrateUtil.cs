@@ -37,8 +37,8 @@ namespace jalvoLia{
 			}
 			return canVibrate;
 		}
-		public static void SetIsVibrate(bool temp){
-			vibrateOn=temp;
+		public static void SetIsVibrate(bool isOn){
+			vibrateOn=isOn;
 		}
 		public static void Light(){
 			
