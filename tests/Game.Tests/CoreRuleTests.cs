@@ -6,7 +6,7 @@ using jalvoLia;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The saved rules the game's jobs rest on, in-process, each on a fresh saved-data folder.</summary>
+/// <summary>The saved rules the game rests on, in-process, each on a fresh saved-data folder.</summary>
 public sealed class CoreRuleTests : IDisposable
 {
     readonly string _data = Directory.CreateTempSubdirectory("game-rules-").FullName;

@@ -12,7 +12,7 @@ using Xunit;
 
 /// <summary>
 /// Playing a level through the start as a player would: hold, die, continue, restart, pass. Levels are random, so a
-/// run that ends otherwise than the job needs (a wall met too soon, a level passed) is tried again.
+/// run that ends otherwise than the test needs (a wall met too soon, a level passed) is tried again.
 /// </summary>
 public class PlayTests
 {
@@ -149,7 +149,7 @@ public class PlayTests
 }
 
 /// <summary>
-/// The rules these jobs rest on, in-process: the fire meter, the obstacle mask, the ball's death and the revive, the
+/// The rules these runs rest on, in-process: the fire meter, the obstacle mask, the ball's death and the revive, the
 /// continue button's countdown, the background. Each test starts the engine afresh on its own saved-data folder and
 /// puts back the game's process-wide values.
 /// </summary>
